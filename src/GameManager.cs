@@ -2928,7 +2928,7 @@ public class GameManager : MonoBehaviour
 		
 		HideAllBasses(true);
 		
-		state = GameState.chaising;
+		state = GameState.fishon;
 		SetState(state);
 	}
 	
@@ -3665,9 +3665,9 @@ public class GameManager : MonoBehaviour
 		{
 			if(isYuryoban)
 			{
-				if(houshu >= 18000 && !quest[14])
+				bool[] rures = ES2.LoadArray<bool>(filename + "?tag=EnableRure");
+				if(houshu >= 18000 && !rures[14])
 				{
-					bool[] rures = ES2.LoadArray<bool>(filename + "?tag=EnableRure");
 					rures[14] = true;
 					UnlockAchievementRure(13);
 					ES2.Save<bool>(rures,filename + "?tag=EnableRure");

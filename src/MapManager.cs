@@ -102,7 +102,7 @@ public class MapManager : MonoBehaviour {
 	private void SetWeather()
 	{
 		for (int i = 0; i < 5; i++) {
-			if(TimeAndWheaterManager.forcastWeathers[i] == Weather.fine) {
+			if(TimeAndWheaterManager.forcastWeathers[i] == Weather.sunny) {
 				switch(i) {
 					case 0:
 						beforeweth.spriteName = "weater_sunny";

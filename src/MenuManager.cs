@@ -79,6 +79,10 @@ public class MenuManager : PS_SingletonBehaviour<MenuManager>
 		void Awake()
 		{
 				currentState = MenuState.Main;
+				coinNum = ES2.Load<int> (filename + "?tag=currentPoint");
+				gemNum = ES2.Load<int> (filename + "?tag=gemNums");
+				SetCoin (coinNum);
+				SetGem (gemNum);
 		}
 
 		void PlayMusic (bool isOn)
@@ -136,7 +140,7 @@ public class MenuManager : PS_SingletonBehaviour<MenuManager>
 				int gems = ES2.Load<int> (filename + "?tag=gettedGems");
 
 				if (gems > 0) {
-						ES2.Save<int> (gemNum, filename + "?tag=gemNums");
+						ES2.Save<int> (gemNum + gems, filename + "?tag=gemNums");
 						if (currentState == MenuState.Main) {
 								OnGettedSound ();
 								scroll.ScrollOneshot ("WorningsGettedTap");
@@ -775,6 +779,7 @@ public class MenuManager : PS_SingletonBehaviour<MenuManager>
 				Debug.Log("OnMap2");
 						ButtonSoundEnter ();
 													
+						mapWindow.GetComponent<MapManager> ().Init ();
 						mapWindow.GetComponent<MapManager> ().MapInit ();
 						isBtnEnabled = false;
 
@@ -797,6 +802,7 @@ public class MenuManager : PS_SingletonBehaviour<MenuManager>
 								ButtonSoundEnter ();
 								isBtnEnabled = false;
 
+								SetRecords (ES2.LoadArray<int> (filename + "?tag=records"), ES2.Load<float> (filename + "?tag=bestRec"));
 								SetState (MenuState.Comp);
 						}
 				} else {

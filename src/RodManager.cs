@@ -143,7 +143,7 @@ public class RodManager : MonoBehaviour {
 			if(manager.state != GameState.cast & manager.state != GameState.result){
 				SetDefoultRotation(true);
 			}
-			if(manager.state == GameState.normal){
+			if(manager.state == GameState.cast){
 				if(isMoving){
 					isMoving = false;
 					OnStopMove();
@@ -188,7 +188,7 @@ public class RodManager : MonoBehaviour {
 			if(manager.state ==GameState.reeling){
 				rodNum = move;
 				SetRodRotation(GetRotation(move), GetKyori(move));
-			}else if(manager.state == GameState.normal){
+			}else if(manager.state == GameState.cast){
 				rodNum = move;
 				rodNum = move;
 				SetPlayerRotationCast(move.x);

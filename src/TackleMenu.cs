@@ -794,11 +794,11 @@ public class TackleMenu : MonoBehaviour {
 	}
 	public void OnBack(){
 		if(isRure){
-			if(currentSelected==enableRures.Length-2){
+			if(currentSelected==enableRures.Length-1){
 				nextBtn.isEnabled=true;
 			}
 		}else{
-			if(currentSelected==enableLines.Length-2){
+			if(currentSelected==enableLines.Length-1){
 				nextBtn.isEnabled=true;
 			}
 		}

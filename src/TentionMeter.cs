@@ -662,7 +662,7 @@ public class TentionMeter : MonoBehaviour
     }
     // While the bass is jumping, kasan is frozen and no damage effect is toggled. Life drain and
     // alerts below still run.
-    if (manager.waterHundler.isBassJumping) {
+    if (manager.isBassJumping) {
     }
     else {
       if (!this.isBassLifeEmpty) {
@@ -719,7 +719,7 @@ public class TentionMeter : MonoBehaviour
       }
       if(UnityEngine.Random.value <= breakRitsu) {
         Debug.Log("******Break by breakRitsu");
-        if(!manager.waterHundler.isBassJumping){
+        if(!manager.isBassJumping){
           this.OnBreakLine();
         }
       }
@@ -757,7 +757,7 @@ public class TentionMeter : MonoBehaviour
       // no stamina left, or while it jumps.
       if(!isBassLifeEmpty && this.tention.fillAmount < 0.2f && UnityEngine.Random.value < (5-manager.foockPow)*0.0009f){
         Debug.Log("foock off by foockpow");
-        if(!manager.waterHundler.isBassJumping)
+        if(!manager.isBassJumping)
           manager.rod.bass.FoockOff(false);
       }
     }
