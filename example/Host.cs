@@ -106,6 +106,8 @@ public static class Host
 		}
 		UICamera.Notify(stick.gameObject, "OnPress", true);
 		UICamera.Notify(stick.gameObject, "OnDrag", (new Vector2(x, y) - stick.position) * stick.radius);
+		// a drag reaches the stick once a frame
+		Engine.Step(Frame);
 	}
 
 	static void Answer(string result)

@@ -1,15 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// A button of the yes/no dialog that pops in when shown.
+/// A button of the yes/no dialog, shown once the dialog has opened.
 /// </summary>
 public class AnimatedButton : MonoBehaviour
 {
 	public void Show()
 	{
 		NGUITools.SetActive(gameObject, true);
-		transform.localScale = Vector3.zero;
-		iTween.ScaleTo(gameObject, iTween.Hash("scale", Vector3.one, "time", 0.3f));
 	}
 
 	public void Hide()

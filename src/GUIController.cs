@@ -18,7 +18,7 @@ public class GUIController : MonoBehaviour
 	public UISprite yajirusi;
 	public GameObject rureView;
 
-	public float power;
+	float power;
 	bool isGauge = false;
 	float gaugeTime;
 

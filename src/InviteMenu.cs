@@ -1,21 +1,17 @@
 using UnityEngine;
 
 /// <summary>
-/// The invite window: a share that earns a gem, and the offer wall. One share each time the
-/// window opens.
+/// The invite window: a share that earns a gem, and the offer wall.
 /// </summary>
 public class InviteMenu : MonoBehaviour {
 	public MenuManager menu;
-	private bool isShared;
 
 	public void Init(){
-		isShared = false;
 	}
 
 	public void OnShare(){
-		if(MenuManager.currentState == MenuState.Invite && !isShared){
+		if(MenuManager.currentState == MenuState.Invite){
 			menu.ButtonSoundEnter();
-			isShared = true;
 			PS_SingletonBehaviour<PS_Plugin>.Instance.PostTextIntent(OnPosted, Localization.Get("InviteCaption"),
 				Localization.Get("InviteMessage") + " " + APPDATA.DATA.APP_URL);
 		}
@@ -24,8 +20,6 @@ public class InviteMenu : MonoBehaviour {
 	private void OnPosted(string log, bool isSuccess){
 		if(isSuccess){
 			menu.EarnShare();
-		}else{
-			isShared = false;
 		}
 	}
 

@@ -53,7 +53,6 @@ public class LineScript : MonoBehaviour
 				isFlying = false;
 				isCastMode = false;
 				manager.rure.isOnWater = true;
-				L = Vector3.Distance(tip.position, lure.position);
 				manager.waterHundler.SetRure(lure.position);
 				manager.OnChakusui();
 			}

@@ -125,7 +125,7 @@ public class MenuManager : PS_SingletonBehaviour<MenuManager>
 				Debug.Log("!!!!Start 6");
 
 				isQuestEnabled = ES2.Load<bool>(filename + "?tag=isQuestEnabled");
-				isNoAd = ES2.Load<bool>(filename + "?tag=isNoAd");
+				isNoAd = ES2.Load<bool>(filename + "?tag=isAdFree");
 				PS_SingletonBehaviour<PS_Plugin>.Instance.isNoAd = isNoAd;
 				if (isNoAd) {
 						NGUITools.SetActive (restore, false);

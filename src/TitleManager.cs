@@ -78,7 +78,6 @@ public class TitleManager : MonoBehaviour
 		ES2.Save(0, filename + "?tag=currentPointNum");
 		ES2.Save(180f, filename + "?tag=lastTime");
 		ES2.Save(false, filename + "?tag=isAdFree");
-		ES2.Save(false, filename + "?tag=isNoAd");
 		ES2.Save(false, filename + "?tag=isQuestEnabled");
 		ES2.Save(false, filename + "?tag=isLoginEarned");
 		ES2.Save(false, filename + "?tag=isDailyEarned");
