@@ -72,7 +72,7 @@ public static partial class Scenes
 		WaitAndCover cover = Make<WaitAndCover>("WaitAndCover", ui);
 		cover.cover = Inactive(Obj("Cover", ui));
 		cover.campaignWindow = Inactive(Obj("Campaign", ui));
-		Button("CampaignEarn", cover.campaignWindow, menu, "EarneCampaign").onClick.Add(new EventDelegate(cover, "ShowCampain", false));
+		Button("CampaignEarn", cover.campaignWindow, menu, "EarneCampaign");
 		Button("CampaignClose", cover.campaignWindow, menu, "CloseCampaignCoin").onClick.Add(new EventDelegate(cover, "ShowCampain", false));
 		menu.tetutures = new GameObject[] { menu.underHUD, menu.rankingWindow };
 

@@ -118,9 +118,7 @@ public class TapTheCoin : MonoBehaviour {
 		isGameStart = false;
 		readySprite.text = "TIME UP";
 		readyAlpha.Play (false);
-		// gettedCoins is added to the balance, but it is never reset in Init, so a later round
-		// would carry it over.
-		menu.coinNum += gettedCoins;
+		// Each tap already added its coin to menu.coinNum (AddCoinGraduallySet); the balance is saved.
 		ES2.Save(menu.coinNum , filename +"?tag=currentPoint");
 		NGUITools.SetActive (backBtn, true);
 	}
