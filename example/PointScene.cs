@@ -154,7 +154,8 @@ public static partial class Scenes
 		Fill(stick, "knob");
 		Button("TackleBtn", gm.thisPanel, gm, "OnTackle");
 		Button("BackBtn", gm.thisPanel, gm, "OnBack");
-		Fill(gm, "seasonLabel waterLabel meterLabel windLabel windSprite timeStop timeLabel timeSprite rureSprite fishOnLabel missLabel");
+		Fill(gm, "seasonLabel waterLabel meterLabel windLabel windSprite timeStop timeLabel timeSprite rureSprite", gm.thisPanel);
+		Fill(gm, "fishOnLabel missLabel");
 		ScrollLabel lost = Make<ScrollLabel>("LostScroll", gm.Mainpanel);
 		Fill(lost, "label");
 		gm.lostScroll = lost;

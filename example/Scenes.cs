@@ -98,9 +98,15 @@ public static partial class Scenes
 
 	/// <summary>
 	/// Fills the named inspector fields of c: a script of the game gets the scene's object of that
-	/// type; anything else a new child named after the field (an array "name:N" gets N children).
+	/// type; anything else a new child (of c, or of parent) named after the field (an array "name:N"
+	/// gets N children).
 	/// </summary>
 	public static void Fill(Component c, string fields)
+	{
+		Fill(c, fields, c.gameObject);
+	}
+
+	public static void Fill(Component c, string fields, GameObject parent)
 	{
 		foreach(string entry in fields.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
 		{
@@ -115,11 +121,11 @@ public static partial class Scenes
 					f.SetValue(c, a);
 				}
 				for(int i = 0; i < a.Length; i++)
-					a.SetValue(Part(c.gameObject, p[0] + i, f.FieldType.GetElementType()), i);
+					a.SetValue(Part(parent, p[0] + i, f.FieldType.GetElementType()), i);
 			}
 			else
 			{
-				f.SetValue(c, Part(c.gameObject, p[0], f.FieldType));
+				f.SetValue(c, Part(parent, p[0], f.FieldType));
 			}
 		}
 	}

@@ -376,6 +376,7 @@ public class MapManager : MonoBehaviour {
 	{
 		currentPoint = 0;
 		int point = currentPoint;
+		num = point;
 		currentGems = ES2.Load<int>(filename + "?tag=gemNums");
 		pointnable = ES2.LoadArray<bool>(filename + "?tag=pointEnable");
 		

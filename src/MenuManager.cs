@@ -214,6 +214,7 @@ public class MenuManager : PS_SingletonBehaviour<MenuManager>
 						AddGemGradually (2200);
 						ES2.Save<bool> (true, filename + "?tag=isAdFree");
 						isNoAd = true;
+						PS_SingletonBehaviour<PS_Plugin>.Instance.isNoAd = isNoAd;
 						NGUITools.SetActive (restore, false);
 				} else {
 		

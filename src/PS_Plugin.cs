@@ -389,7 +389,7 @@ public class PS_Plugin : PS_SingletonBehaviour<PS_Plugin>
 
 	public void PostTextIntent (PS_SNSManager.Callback_PostFinished postFinished, string caption, string msg)
 	{
-		if(social!=null){social.ShareText (postFinished,caption,msg);}
+		if(social!=null){social.ShareText (postFinished,msg,caption);}
 	}
 	public void PostImage (PS_SNSManager.Callback_PostFinished postFinished, string caption, string msg)
 	{

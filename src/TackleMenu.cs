@@ -493,9 +493,9 @@ public class TackleMenu : MonoBehaviour {
 	public void Close(){
 		if(MenuManager.currentState==MenuState.Tacle && menu.isBtnEnabled)
 		{
+			isRure=true;
 			SetPointMarker(equippedRure);			
 			menu.isBtnEnabled=false;
-			isRure=true;
 			ChangeSelect(true);
 			menu.OnTackleClose();
 			scroll.HideScroll();
