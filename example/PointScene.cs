@@ -203,14 +203,15 @@ public static partial class Scenes
 		gm.bgOBJ = Inactive(Obj("YesNoBG", ui));
 		gm.bgTween = Tween<TweenPosition>(gm.bgOBJ, gm, "OnPositioned");
 		gm.bgTween.from = new Vector3(0, -600, 0);
+		gm.bgTween.onFinished.Add(new EventDelegate(gm, "OnScaled"));
 		gm.bgAlpha = Tween<TweenAlpha>(gm.bgOBJ, null, null);
 		Add<UISprite>(gm.bgOBJ);
 		GameObject fade = Inactive(Obj("YesNoFade", ui));
 		Add<UISprite>(fade);
 		gm.fadeAlpha = Tween<TweenAlpha>(fade, gm, "OnFadedYesNo");
 		gm.fadeAlpha.from = 0;
-		gm.animBtn = Add<AnimatedButton>(Button("Yes", gm.bgOBJ, gm, "OnYes").gameObject);
-		gm.animBtn2 = Add<AnimatedButton>(Button("No", gm.bgOBJ, gm, "OnNo").gameObject);
+		gm.animBtn = Add<AnimatedButton>(Inactive(Button("Yes", gm.bgOBJ, gm, "OnYes").gameObject));
+		gm.animBtn2 = Add<AnimatedButton>(Inactive(Button("No", gm.bgOBJ, gm, "OnNo").gameObject));
 
 		gm.timeupPanel = Inactive(Obj("TimeUpPanel", ui));
 		gm.timeup = Add<TimeUp>(gm.timeupPanel);

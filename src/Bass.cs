@@ -2274,6 +2274,7 @@ public class Bass : MonoBehaviour
         {
             Debug.Log("REactionByte");
             SetDirection(false);
+            waitingTime = Time.time;
             movingTime = 3f;
             SetState(BassState.fookedb);
             rure.isChased = false;

@@ -104,7 +104,7 @@ public class GameManager : MonoBehaviour
 	/// <summary>
 	/// Indexed by lure number 0 to 15 in SetRure. The order must match the cases there.
 	/// </summary>
-	string[] rureSprites = new string[] {"popper_nomal","popper_natural","popper_bibid","minor_normal","minor_natural","minor_bibid","gig_normal","gig_natural","gig_bibid","grab_normal","minor_natural","grab_bibid","crank_normal","crank_natural","crank_bibid","bad"};
+	string[] rureSprites = new string[] {"popper_nomal","popper_natural","popper_bibid","minor_normal","minor_natural","minor_bibid","gig_normal","gig_natural","gig_bibid","grab_normal","grab_natural","grab_bibid","crank_normal","crank_natural","crank_bibid","bad"};
 
 	public GameObject rain = null;
 
@@ -1879,12 +1879,11 @@ public class GameManager : MonoBehaviour
 							{
 								if(hasLureNumbers[changNum] <= -2)
 								{
-									
-									SetRure(loopNum);
+									ES2.Save<int>(changNum,filename + "?tag=equippedRure");
+									SetRure(changNum);
 								}
 								else
 								{
-									hasLureNumbers[loopNum] = hasLureNumbers[loopNum] - 1;
 									ES2.Save<int>(hasLureNumbers,filename + "?tag=hasRure");
 									ES2.Save<int>(changNum,filename + "?tag=equippedRure");
 									SetRure(changNum);

@@ -122,7 +122,7 @@ public class RealSky : MonoBehaviour
 			Debug.Log("Dawn");
 			if(isClaudy)
 			{
-				tex= Resources.Load(sunsetTextureName) as Texture2D;
+				tex= Resources.Load(sunsetTextureNameCloud) as Texture2D;
 			}else
 			{
 				tex= Resources.Load(sunsetTextureName) as Texture2D;

@@ -118,7 +118,8 @@ public class TackleGame : MonoBehaviour
 		{
 			equippedLine = currentSelected;
 			ES2.Save(equippedLine, filename + "?tag=equippedLine");
-			manager.line.SetLineWidth(ES2.LoadArray<float>(filename + "?tag=LineWidth")[equippedLine], ES2.LoadArray<Color>(filename + "?tag=LineColors")[equippedLine]);
+			// GameManager.UpdateLine: the line's width, colour and cast factor.
+			manager.SendMessage("UpdateLine", equippedLine);
 		}
 		checkTxt.text = "Equipped";
 	}

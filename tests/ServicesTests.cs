@@ -84,6 +84,10 @@ public class ServicesTests : GameTest
 		Assert.True(Saved<bool>("isAdFree"));
 		Assert.Equal("WorningsPurchaseRestored", Scroll());
 		Assert.Null(Host.Find("Restore"));
+		// no banner from the next screen on
+		Do("tap ShopClose\nwait 1");
+		ToSpot();
+		Assert.False(AndroidAdMob.Client.banner != null && AndroidAdMob.Client.banner.visible);
 	}
 
 	[Fact]
@@ -364,7 +368,7 @@ public class ServicesTests : GameTest
 		Assert.Equal(gems + 1, Saved<int>("gemNums"));
 		Do("tap InviteShare\nwait 0.5");
 		Assert.Equal(gems + 2, Saved<int>("gemNums"));
-		Assert.Equal(2, Count("Share ("));
+		Assert.Equal(2, Count("Share (InviteCaption): InviteMessage"));
 	}
 
 	[Fact]
