@@ -192,6 +192,7 @@ public class MenuManager : PS_SingletonBehaviour<MenuManager>
 				OnGettedSound ();
 				ES2.Save<bool> (true, filename + "?tag=isCampaignEarned2");
 				ES2.Save<bool> (true, filename + "?tag=isQuestEnabled");
+				isQuestEnabled = true;
 				timeAndWeth.isCampagn = true;
 				scroll.ScrollOneshot ("LikeThanks");
 		}
@@ -242,7 +243,7 @@ public class MenuManager : PS_SingletonBehaviour<MenuManager>
 
 						}
 				}
-				else if (currentState == MenuState.Main)
+				else if (currentState == MenuState.Main && state != MenuState.YesNo)
 				{
 						currentState = state;
 
@@ -1087,7 +1088,9 @@ public class MenuManager : PS_SingletonBehaviour<MenuManager>
 
 	public void SetPlayerId(string names, long scoreVal, Texture2D icons, string id)
 		{
-			datas[4].SetScoreData(4, names, scoreVal, icons, id, true);
+			int rank;
+			PS_SingletonBehaviour<PS_Plugin>.Instance.gpg.playerDatas.RANKS.TryGetValue(APPDATA.LEADERBOAD.IDS[0], out rank);
+			datas[4].SetScoreData(rank - 1, names, scoreVal, icons, id, true);
 
 		}
 

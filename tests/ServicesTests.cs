@@ -120,7 +120,7 @@ public class ServicesTests : GameTest
 		BackToMenu();
 		Assert.Equal("1 Player 20 *", Row(0));
 		Assert.Equal("-- -- --", Row(1));
-		Assert.Equal("Player 20", Find<MenuManager>().datas[4].nameLabel.text + " " + Find<MenuManager>().datas[4].scoreLabel.text);
+		Assert.Equal("1 Player 20 *", Row(4));
 		Do("tap RankingBtn");
 		Assert.Contains("Leaderboard " + Board + ": 1. Player 20", log.ToString());
 	}
@@ -138,8 +138,7 @@ public class ServicesTests : GameTest
 		Assert.Equal("2 Bob 25", Row(1));
 		Assert.Equal("3 Player 20 *", Row(2));
 		Assert.Equal("4 Cid 18", Row(3));
-		Assert.Equal("Player 20", Find<MenuManager>().datas[4].nameLabel.text + " " + Find<MenuManager>().datas[4].scoreLabel.text);
-		Assert.Equal(3, PS_Plugin.Instance.gpg.playerDatas.RANKS[Board]);
+		Assert.Equal("3 Player 20 *", Row(4));
 	}
 
 	// ---- player and board records (job 27)
