@@ -7,15 +7,19 @@ public class Alert : MonoBehaviour
 {
 	public static bool isAlerting = false;
 	public UILabel label;
+	bool isJumpAlert = false;
 
 	public void SetAlert(bool isHide, bool isHigh, bool isJump)
 	{
 		if(isHide)
 		{
-			HideAlert();
+			// The tension's hide (isHigh) leaves a jump warning up.
+			if(!(isHigh & isJumpAlert))
+				HideAlert();
 			return;
 		}
 		isAlerting = true;
+		isJumpAlert = isJump;
 		if(isJump)
 			label.text = "Jump! Rod down!";
 		else if(isHigh)

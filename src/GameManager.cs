@@ -1833,9 +1833,9 @@ public class GameManager : MonoBehaviour
 					{
 						lostScroll.ScrollOneshot("TextLostRure");
 						
-						// Only a last remaining copy is decremented and saved here. Larger counts
-						// stay the same and the lure stays equipped.
-						if(hasLureNumbers[loopNum] == 1)
+						// One copy is used up and saved; while copies are left the lure stays
+						// equipped.
+						if(hasLureNumbers[loopNum] >= 1)
 						{
 							hasLureNumbers[loopNum] = hasLureNumbers[loopNum] - 1;
 							ES2.Save<int>(hasLureNumbers,filename + "?tag=hasRure");
@@ -3738,7 +3738,7 @@ public class GameManager : MonoBehaviour
 			{
 				if(!rure[4])
 				{
-					UnlockAchievementRure(13);
+					UnlockAchievementRure(3);
 					rure[4] = true;
 				}
 			}

@@ -53,7 +53,9 @@ public class LineScript : MonoBehaviour
 				isFlying = false;
 				isCastMode = false;
 				manager.rure.isOnWater = true;
+				manager.rure.isEbnableByte = true;
 				manager.waterHundler.SetRure(lure.position);
+				manager.ZoomCamera(true);
 				manager.OnChakusui();
 			}
 		}
@@ -118,6 +120,7 @@ public class LineScript : MonoBehaviour
 		isCastMode = false;
 		isSlacking = false;
 		manager.rure.isOnWater = false;
+		manager.rure.isEbnableByte = false;
 		manager.rure.OnReeling(false);
 		manager.rureOBJ.transform.position = manager.RodTip.position;
 		manager.waterHundler.RemoveRure();

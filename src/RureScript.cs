@@ -28,8 +28,7 @@ public class RureScript : MonoBehaviour
 	void Update()
 	{
 		bool isFree = transform.parent == null;
-		isEbnableByte = isOnWater & isFree;
-		if(!isEbnableByte)
+		if(!(isOnWater & isFree))
 			return;
 		Vector3 pos = transform.position;
 		if(isReeling & manager.state == GameState.reeling)

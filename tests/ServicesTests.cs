@@ -237,6 +237,10 @@ public class ServicesTests : GameTest
 		gm.CheckHoushu();
 		Assert.Equal("YOUR_ACHIEVEMENT_ID_POINT_4", Games.unlockedAchievements[2]);
 		Assert.True(SavedArray<bool>("pointEnable")[4]);
+		// 62 cm is 24.4 in: at the fifth spot, lure 5
+		gm.OnLanded(62f, 2f, false);
+		Assert.Equal("YOUR_ACHIEVEMENT_ID_LURE_4", Games.unlockedAchievements[3]);
+		Assert.True(SavedArray<bool>("EnableRure")[4]);
 	}
 
 	[Fact]
