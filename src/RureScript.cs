@@ -9,7 +9,6 @@ public class RureScript : MonoBehaviour
 {
 	public GameManager manager;
 	public RureType type = RureType.popper;
-	public RureColor color = RureColor.normal;
 	public bool isFloating = true;
 	public bool isDekabass = false;
 	public bool isReactionByte = false;
@@ -48,7 +47,6 @@ public class RureScript : MonoBehaviour
 	public void SetRure(RureType type, RureColor col)
 	{
 		this.type = type;
-		color = col;
 		isFloating = type == RureType.popper;
 		isDekabass = type == RureType.bigbad;
 		isReactionByte = isReeling & IsReactionRure();

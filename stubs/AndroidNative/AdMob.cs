@@ -27,10 +27,7 @@ public class AndroidAdMob : Singleton<AndroidAdMob>
 {
 	// The banner that exists, or null.
 	public GoogleMobileAdBanner banner;
-	public int interstitialLoadRequests;
 	public int interstitialShowRequests;
-	// Never set: no ad can be fetched here.
-	public bool isInterstitialLoaded;
 
 	public static AndroidAdMob Client { get { return Instance; } }
 
@@ -52,7 +49,6 @@ public class AndroidAdMob : Singleton<AndroidAdMob>
 
 	public void LoadInterstitialAd()
 	{
-		interstitialLoadRequests++;
 		Debug.Log("AdMob: interstitial requested, none can be fetched");
 	}
 

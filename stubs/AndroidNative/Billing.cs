@@ -40,7 +40,7 @@ public class AndroidInventory
 {
 	public List<GoogleProductTemplate> Products = new List<GoogleProductTemplate>();
 	// SKUs owned; only SetPaidForTest puts one here.
-	public HashSet<string> owned = new HashSet<string>();
+	internal HashSet<string> owned = new HashSet<string>();
 
 	public bool IsProductPurchased(string sku)
 	{
@@ -64,7 +64,6 @@ public class AndroidInAppPurchaseManager : Singleton<AndroidInAppPurchaseManager
 		GoogleProductTemplate p = new GoogleProductTemplate();
 		p.SKU = sku;
 		p.Title = sku;
-		p.LocalizedPrice = "$0.99";
 		Inventory.Products.Add(p);
 	}
 

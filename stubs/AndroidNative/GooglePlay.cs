@@ -4,9 +4,9 @@ using System.Collections.Generic;
 using SA.Common.Pattern;
 using UnityEngine;
 
-public enum GPBoardTimeSpan { TODAY, WEEK, ALL_TIME }
+public enum GPBoardTimeSpan { ALL_TIME }
 
-public enum GPCollectionType { GLOBAL, FRIENDS }
+public enum GPCollectionType { GLOBAL }
 
 public class GooglePlayerTemplate
 {

@@ -36,17 +36,11 @@ public class AndroidRateUsPopUp
 	// The popup that waits for an answer, or null.
 	public static AndroidRateUsPopUp Open;
 
-	public string title;
-	public string message;
-	public string url;
 	public event Action<AndroidDialogResult> ActionComplete;
 
 	public static AndroidRateUsPopUp Create(string title, string message, string url)
 	{
 		AndroidRateUsPopUp p = new AndroidRateUsPopUp();
-		p.title = title;
-		p.message = message;
-		p.url = url;
 		Open = p;
 		Debug.Log("Rate popup: " + title + " / " + message);
 		return p;

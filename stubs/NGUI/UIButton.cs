@@ -61,9 +61,4 @@ public class EventDelegate
 	{
 		for (int i = 0; i < list.Count; i++) list[i].Execute();
 	}
-
-	public static void Add(List<EventDelegate> list, EventDelegate del)
-	{
-		list.Add(del);
-	}
 }

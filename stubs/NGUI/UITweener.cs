@@ -4,17 +4,14 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Style { Once, Loop, PingPong }
+	public enum Style { Once, PingPong }
 
 	public Style style = Style.Once;
 	public float duration = 1f;
-	public float delay = 0f;
 	public float tweenFactor = 0f;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
 	float mDir = 1f;
-	bool mStarted;
-	float mWait;
 
 	public void Play(bool forward)
 	{
@@ -26,33 +23,12 @@ public abstract class UITweener : MonoBehaviour
 
 	public void PlayReverse() { Play(false); }
 
-	public void ResetToBeginning()
-	{
-		mStarted = false;
-		tweenFactor = mDir < 0f ? 1f : 0f;
-		Sample(tweenFactor);
-	}
-
 	public abstract void Sample(float factor);
 
 	void Update()
 	{
-		if (!mStarted)
-		{
-			mStarted = true;
-			mWait = delay;
-		}
-		if (mWait > 0f)
-		{
-			mWait -= Time.deltaTime;
-			return;
-		}
 		tweenFactor += mDir * Time.deltaTime / duration;
-		if (style == Style.Loop)
-		{
-			tweenFactor -= Mathf.Floor(tweenFactor);
-		}
-		else if (style == Style.PingPong)
+		if (style == Style.PingPong)
 		{
 			if (tweenFactor > 1f || tweenFactor < 0f)
 			{

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
-
 	public class AnimationEvent
 	{
 		public string functionName = "";
@@ -14,7 +12,6 @@ namespace UnityEngine
 	public class AnimationClip : Object
 	{
 		public float length;
-		public WrapMode wrapMode = WrapMode.Default;
 		internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
 		public void AddEvent(AnimationEvent evt) { events.Add(evt); }
 	}
@@ -27,7 +24,6 @@ namespace UnityEngine
 		public float time;
 		public bool enabled;
 		internal bool fresh;
-		public float length { get { return clip.length; } }
 	}
 
 	public class Animation : Behaviour
@@ -82,30 +78,10 @@ namespace UnityEngine
 		{
 			foreach (AnimationState s in states) Halt(s);
 		}
-		public void Stop(string name)
-		{
-			AnimationState s = this[name];
-			if (s != null) Halt(s);
-		}
 		static void Halt(AnimationState s)
 		{
 			s.enabled = false;
 			s.time = 0f;
-		}
-
-		public bool isPlaying
-		{
-			get
-			{
-				foreach (AnimationState s in states)
-					if (s.enabled) return true;
-				return false;
-			}
-		}
-		public bool IsPlaying(string name)
-		{
-			AnimationState s = this[name];
-			return s != null && s.enabled;
 		}
 
 		// One frame: the playing states move on and fire the events they pass.
@@ -117,20 +93,7 @@ namespace UnityEngine
 				float from = s.time, to = from + dt * s.speed, len = s.clip.length;
 				bool first = s.fresh;
 				s.fresh = false;
-				if (s.clip.wrapMode == WrapMode.Loop && len > 0f)
-				{
-					while (to >= len && s.enabled)
-					{
-						Fire(s, from, len, first);
-						to -= len;
-						from = 0f;
-						first = true;
-					}
-					if (!s.enabled) continue;
-					Fire(s, from, to, first);
-					s.time = to;
-				}
-				else if (to >= len)
+				if (to >= len)
 				{
 					Fire(s, from, len, first);
 					if (s.time == from) Halt(s);

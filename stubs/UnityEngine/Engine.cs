@@ -15,7 +15,7 @@ namespace UnityEngine
 		internal static readonly List<Behaviour> behaviours = new List<Behaviour>();
 		static readonly List<Invocation> invokes = new List<Invocation>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		static readonly List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
+		static readonly List<Object> destroys = new List<Object>();
 		static readonly List<Behaviour> pendingAwake = new List<Behaviour>();
 		static string pendingLoad;
 		static bool inStep, loading;
@@ -182,13 +182,9 @@ namespace UnityEngine
 		{
 			Behaviour b = c as Behaviour;
 			if ((object)b == null) return;
-			if (b.m_EnableSent)
-			{
-				b.m_EnableSent = false;
-				Send(b, Handlers(b).onDisable, null);
-			}
+			b.m_EnableSent = false;
 			MonoBehaviour mb = b as MonoBehaviour;
-			if ((object)mb != null) StopCoroutines(mb, null);
+			if ((object)mb != null) StopCoroutines(mb);
 		}
 
 		// The object's subtree became active or inactive in the hierarchy.
@@ -219,34 +215,24 @@ namespace UnityEngine
 				b.m_EnableSent = true;
 				Send(b, Handlers(b).onEnable, null);
 			}
-			else if (!b.m_Enabled && b.m_EnableSent)
-			{
-				b.m_EnableSent = false;
-				Send(b, Handlers(b).onDisable, null);
-			}
+			else if (!b.m_Enabled) b.m_EnableSent = false;
 		}
 
 		// ---- destruction
 
-		internal static void DestroyLater(Object obj, float t)
+		internal static void DestroyLater(Object obj)
 		{
 			if (obj == null) return;
-			destroys.Add(new KeyValuePair<Object, double>(obj, Time.now + Math.Max(t, 0f)));
+			destroys.Add(obj);
 		}
 
 		static void RunDestroys()
 		{
-			bool any = true;
-			while (any)
+			while (destroys.Count > 0)
 			{
-				any = false;
-				foreach (KeyValuePair<Object, double> p in destroys.ToArray())
-				{
-					if (p.Value > Time.now + Eps) continue;
-					destroys.Remove(p);
-					DestroyNow(p.Key);
-					any = true;
-				}
+				Object obj = destroys[0];
+				destroys.RemoveAt(0);
+				DestroyNow(obj);
 			}
 		}
 
@@ -266,7 +252,7 @@ namespace UnityEngine
 			Behaviour b = c as Behaviour;
 			if ((object)b != null)
 			{
-				if (b.m_EnableSent) { b.m_EnableSent = false; Send(b, Handlers(b).onDisable, null); }
+				b.m_EnableSent = false;
 				if (b.m_Awoken && !b.m_Destroyed) Send(b, Handlers(b).onDestroy, null);
 			}
 			if (c.m_Destroyed) return;
@@ -285,7 +271,7 @@ namespace UnityEngine
 				foreach (Component c in g.m_Components.ToArray())
 				{
 					Behaviour b = c as Behaviour;
-					if ((object)b != null && b.m_EnableSent) { b.m_EnableSent = false; Send(b, Handlers(b).onDisable, null); }
+					if ((object)b != null) b.m_EnableSent = false;
 				}
 			foreach (GameObject g in tree)
 				foreach (Component c in g.m_Components.ToArray())
@@ -335,14 +321,7 @@ namespace UnityEngine
 
 		internal static void CancelInvoke(MonoBehaviour target, string method)
 		{
-			invokes.RemoveAll(delegate(Invocation i) { return i.target == target && (method == null || i.method == method); });
-		}
-
-		internal static bool IsInvoking(MonoBehaviour target, string method)
-		{
-			foreach (Invocation i in invokes)
-				if (i.target == target && i.method == method) return true;
-			return false;
+			invokes.RemoveAll(delegate(Invocation i) { return i.target == target && i.method == method; });
 		}
 
 		static void RunInvokes()
@@ -363,72 +342,44 @@ namespace UnityEngine
 
 		// ---- coroutines
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			Coroutine co = new Coroutine();
 			co.owner = owner;
 			co.routine = routine;
-			co.method = method;
 			coroutines.Add(co);
 			Resume(co);
 			return co;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, string method)
+		internal static void StopCoroutines(MonoBehaviour owner)
 		{
 			foreach (Coroutine co in coroutines)
-				if (co.owner == owner && (method == null || co.method == method)) co.done = true;
+				if (co.owner == owner) co.done = true;
 			coroutines.RemoveAll(delegate(Coroutine co) { return co.done; });
 		}
 
 		static void Resume(Coroutine co)
 		{
-			while (!co.done)
+			bool more;
+			try
 			{
-				bool more;
-				try
-				{
-					more = co.routine.MoveNext();
-				}
-				catch (Exception e)
-				{
-					Report(e);
-					more = false;
-				}
-				if (co.done) return;
-				if (!more)
-				{
-					co.done = true;
-					coroutines.Remove(co);
-					foreach (Coroutine w in co.waiters.ToArray())
-						if (!w.done && w.kind == 3) Resume(w);
-					return;
-				}
-				object y = co.routine.Current;
-				co.frame = Time.frameCount;
-				if (y is WaitForSeconds)
-				{
-					co.kind = 1;
-					co.until = Time.now + ((WaitForSeconds)y).seconds;
-					return;
-				}
-				if (y is WaitForEndOfFrame)
-				{
-					co.kind = 2;
-					return;
-				}
-				Coroutine child = y as Coroutine;
-				if (child == null && y is IEnumerator) child = StartCoroutine(co.owner, (IEnumerator)y, null);
-				if (child != null)
-				{
-					if (child.done) continue;
-					co.kind = 3;
-					child.waiters.Add(co);
-					return;
-				}
-				co.kind = 0;
+				more = co.routine.MoveNext();
+			}
+			catch (Exception e)
+			{
+				Report(e);
+				more = false;
+			}
+			if (co.done) return;
+			if (!more)
+			{
+				co.done = true;
+				coroutines.Remove(co);
 				return;
 			}
+			co.frame = Time.frameCount;
+			co.endOfFrame = co.routine.Current is WaitForEndOfFrame;
 		}
 
 		static void RunCoroutines(bool endOfFrame)
@@ -436,11 +387,7 @@ namespace UnityEngine
 			foreach (Coroutine co in coroutines.ToArray())
 			{
 				if (co.done) continue;
-				bool due;
-				if (endOfFrame) due = co.kind == 2;
-				else if (co.kind == 0) due = Time.frameCount > co.frame;
-				else if (co.kind == 1) due = Time.frameCount > co.frame && Time.now + Eps >= co.until;
-				else due = false;
+				bool due = endOfFrame ? co.endOfFrame : !co.endOfFrame && Time.frameCount > co.frame;
 				if (due) Resume(co);
 			}
 		}
@@ -455,7 +402,7 @@ namespace UnityEngine
 
 		internal class TypeHandlers
 		{
-			public Handler awake, onEnable, start, fixedUpdate, update, lateUpdate, onDisable, onDestroy;
+			public Handler awake, onEnable, start, fixedUpdate, update, lateUpdate, onDestroy;
 			public readonly Dictionary<string, Handler> byName = new Dictionary<string, Handler>();
 		}
 
@@ -481,7 +428,6 @@ namespace UnityEngine
 				h.fixedUpdate = Lookup(t, "FixedUpdate", false);
 				h.update = Lookup(t, "Update", false);
 				h.lateUpdate = Lookup(t, "LateUpdate", false);
-				h.onDisable = Lookup(t, "OnDisable", false);
 				h.onDestroy = Lookup(t, "OnDestroy", false);
 			}
 			return h;
@@ -536,16 +482,13 @@ namespace UnityEngine
 
 		static void Send(Behaviour target, Handler h, object arg)
 		{
-			if (h == null) return;
-			IEnumerator routine = Call(target, h, arg) as IEnumerator;
-			MonoBehaviour mb = target as MonoBehaviour;
-			if (routine != null && (object)mb != null && !mb.m_Destroyed) StartCoroutine(mb, routine, h.method.Name);
+			if (h != null) Call(target, h, arg);
 		}
 
-		internal static object CallByName(MonoBehaviour target, string name, bool hasArg, object arg)
+		internal static object CallByName(MonoBehaviour target, string name)
 		{
-			Handler h = FindHandler(target.GetType(), name, hasArg);
-			return h == null ? null : Call(target, h, arg);
+			Handler h = FindHandler(target.GetType(), name, false);
+			return h == null ? null : Call(target, h, null);
 		}
 
 		internal static void SendMessage(GameObject go, string name, bool hasArg, object arg, SendMessageOptions options)

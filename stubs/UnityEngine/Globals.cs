@@ -9,7 +9,6 @@ namespace UnityEngine
 		internal static double now, realNow;
 		public static float deltaTime { get; internal set; }
 		public static float timeScale = 1f;
-		public static float fixedDeltaTime = 0.02f;
 		public static int frameCount { get; internal set; }
 		public static float time { get { return (float)now; } }
 		public static float realtimeSinceStartup { get { return (float)realNow; } }
@@ -18,7 +17,6 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random rng;
-		static int seedValue;
 
 		static Random() { Init(); }
 
@@ -27,13 +25,7 @@ namespace UnityEngine
 			int s;
 			string env = Environment.GetEnvironmentVariable("BASS_SEED");
 			if (env == null || !int.TryParse(env.Trim(), out s)) s = Environment.TickCount;
-			seed = s;
-		}
-
-		public static int seed
-		{
-			get { return seedValue; }
-			set { seedValue = value; rng = new System.Random(value); }
+			rng = new System.Random(s);
 		}
 
 		// 0..1 both included
@@ -47,7 +39,6 @@ namespace UnityEngine
 	{
 		public static void Log(object message) { Console.Out.WriteLine(message == null ? "Null" : message.ToString()); }
 		public static void LogError(object message) { Log(message); }
-		public static void LogWarning(object message) { Log(message); }
 	}
 
 	public static class Application
@@ -84,7 +75,6 @@ namespace UnityEngine
 		public static int width { get; internal set; }
 		public static int height { get; internal set; }
 		static Screen() { width = 1280; height = 720; }
-		public static void SetResolution(int w, int h, bool fullscreen) { width = w; height = h; }
 		public static void SetResolution(int w, int h, bool fullscreen, int preferredRefreshRate) { width = w; height = h; }
 	}
 

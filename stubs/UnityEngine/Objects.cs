@@ -13,7 +13,6 @@ namespace UnityEngine
 		string objName = "";
 
 		public virtual string name { get { return objName; } set { objName = value; } }
-		public int GetInstanceID() { return m_InstanceID; }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 		public override bool Equals(object o) { return ReferenceEquals(this, o); }
 		public override int GetHashCode() { return m_InstanceID; }
@@ -25,11 +24,8 @@ namespace UnityEngine
 			return ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public static implicit operator bool(Object o) { return (object)o != null && !o.m_Destroyed; }
 
-		public static void Destroy(Object obj) { Engine.DestroyLater(obj, 0f); }
-		public static void Destroy(Object obj, float t) { Engine.DestroyLater(obj, t); }
-		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
+		public static void Destroy(Object obj) { Engine.DestroyLater(obj); }
 
 		public static void DontDestroyOnLoad(Object obj)
 		{
@@ -43,7 +39,6 @@ namespace UnityEngine
 			Object[] all = Find(type, true);
 			return all.Length > 0 ? all[0] : null;
 		}
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object[] FindObjectsOfType(Type type) { return Find(type, false); }
 
 		static Object[] Find(Type type, bool first)
@@ -61,18 +56,15 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		public static Object Instantiate(Object original) { return Clone(original, false, Vector3.zero, Quaternion.identity); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, true, position, rotation); }
-
-		static Object Clone(Object original, bool placed, Vector3 position, Quaternion rotation)
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			Component comp = original as Component;
 			GameObject src = (object)comp != null ? comp.gameObject : (GameObject)original;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject root = CloneTree(src, map);
 			root.name = src.name + "(Clone)";
-			root.transform.localPosition = placed ? position : src.transform.position;
-			root.transform.localRotation = placed ? rotation : src.transform.rotation;
+			root.transform.localPosition = position;
+			root.transform.localRotation = rotation;
 			foreach (KeyValuePair<Object, Object> p in map)
 			{
 				Component from = p.Key as Component;
@@ -119,7 +111,7 @@ namespace UnityEngine
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 			{
 				if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
-				if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) continue;
+				if (!f.IsPublic) continue;
 				Type ft = f.FieldType;
 				if (ft.IsValueType || ft == typeof(string) || typeof(Object).IsAssignableFrom(ft) || ft.IsArray) list.Add(f);
 			}
@@ -161,10 +153,6 @@ namespace UnityEngine
 			tr = (Transform)Attach(new Transform());
 			Engine.objects.Add(this);
 		}
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components) AddComponent(t);
-		}
 
 		public Transform transform { get { return tr; } }
 		public bool activeSelf { get { return m_ActiveSelf; } }
@@ -186,8 +174,6 @@ namespace UnityEngine
 			if (was != activeInHierarchy) Engine.SetTreeActive(this, value);
 		}
 
-		public bool CompareTag(string t) { return tag == t; }
-
 		internal Component Attach(Component c)
 		{
 			c.m_GameObject = this;
@@ -200,8 +186,6 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)
 		{
-			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-				if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
 			Component c = Attach((Component)Activator.CreateInstance(type, true));
 			if (activeInHierarchy) Engine.Activate(c);
 			return c;
@@ -229,25 +213,18 @@ namespace UnityEngine
 
 		public T GetComponentInChildren<T>()
 		{
-			T[] all = GetComponentsInChildren<T>(false);
-			return all.Length > 0 ? all[0] : default(T);
-		}
-		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive)
-		{
 			List<T> list = new List<T>();
-			if (includeInactive || activeInHierarchy) Collect(this, includeInactive, list);
-			return list.ToArray();
+			if (activeInHierarchy) Collect(this, list);
+			return list.Count > 0 ? list[0] : default(T);
 		}
-		static void Collect<T>(GameObject go, bool includeInactive, List<T> list)
+		static void Collect<T>(GameObject go, List<T> list)
 		{
 			foreach (Component c in go.m_Components)
 				if (!c.m_Destroyed && c is T) list.Add((T)(object)c);
 			foreach (Transform child in go.tr.m_Children)
-				if (includeInactive || child.gameObject.m_ActiveSelf) Collect(child.gameObject, includeInactive, list);
+				if (child.gameObject.m_ActiveSelf) Collect(child.gameObject, list);
 		}
 
-		public void SendMessage(string methodName) { Engine.SendMessage(this, methodName, false, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { Engine.SendMessage(this, methodName, true, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { Engine.SendMessage(this, methodName, true, value, options); }
 		public void SendMessage(string methodName, SendMessageOptions options) { Engine.SendMessage(this, methodName, false, null, options); }
@@ -271,7 +248,5 @@ namespace UnityEngine
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 	}
 }

@@ -10,34 +10,21 @@ namespace UnityEngine
 
 	public class Collider : Component
 	{
-		public bool enabled = true;
-		public bool isTrigger;
 		internal virtual float Radius() { return 0.5f; }
-		internal virtual Vector3 Center() { return Vector3.zero; }
 	}
 
 	public class SphereCollider : Collider
 	{
 		public float radius = 0.5f;
-		public Vector3 center = Vector3.zero;
 		internal override float Radius() { return radius; }
-		internal override Vector3 Center() { return center; }
 	}
 
 	public class Collision
 	{
 		public GameObject gameObject;
-		public Transform transform { get { return gameObject.transform; } }
-		public Collider collider;
 	}
 
-	public struct RaycastHit
-	{
-		public Vector3 point;
-		public float distance;
-		public Transform transform;
-		public Collider collider;
-	}
+	public struct RaycastHit { }
 
 	internal static class Collisions
 	{
@@ -60,11 +47,11 @@ namespace UnityEngine
 				foreach (Component c in go.m_Components)
 				{
 					if (c is Rigidbody) body = true;
-					if ((object)col == null && c is Collider && ((Collider)c).enabled) col = (Collider)c;
+					if ((object)col == null && c is Collider) col = (Collider)c;
 				}
 				if ((object)col == null) continue;
 				cols.Add(col);
-				centres.Add(go.transform.TransformPoint(col.Center()));
+				centres.Add(go.transform.position);
 				radii.Add(col.Radius() * MaxAxis(go.transform.lossyScale));
 				bodies.Add(body);
 			}
@@ -94,7 +81,6 @@ namespace UnityEngine
 			if (to.m_GameObject.m_Destroyed || other.m_GameObject.m_Destroyed) return;
 			Collision c = new Collision();
 			c.gameObject = other.m_GameObject;
-			c.collider = other;
 			to.m_GameObject.SendMessage("OnCollisionEnter", c, SendMessageOptions.DontRequireReceiver);
 		}
 

@@ -1,6 +1,5 @@
 // Stand-in for the engine (UnityEngine): resources, textures, materials, renderers, lights, cameras, sound and particles (no drawing, no sound).
 using System;
-using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine
@@ -26,50 +25,27 @@ namespace UnityEngine
 		}
 	}
 
-	public enum TextureFormat { RGB24 = 3, ARGB32 = 5, RGBA32 = 4 }
+	public enum TextureFormat { RGB24 = 3 }
 
-	public class Texture : Object
-	{
-		public int width, height;
-	}
+	public class Texture : Object { }
 
 	public class Texture2D : Texture
 	{
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
+		public Texture2D(int width, int height) { }
+		public Texture2D(int width, int height, TextureFormat format, bool mipmap) { }
 		public void ReadPixels(Rect source, int destX, int destY) { }
 		public void Apply() { }
 	}
 
 	public class Material : Object
 	{
-		readonly Dictionary<string, object> values = new Dictionary<string, object>();
-
-		public Material() { }
-		public Material(Material source)
-		{
-			name = source.name;
-			foreach (KeyValuePair<string, object> p in source.values) values[p.Key] = p.Value;
-		}
-
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-		public void SetTexture(string propertyName, Texture texture) { values[propertyName] = texture; }
-		public Texture GetTexture(string propertyName) { return Get(propertyName, (Texture)null); }
-		public void SetFloat(string propertyName, float value) { values[propertyName] = value; }
-		public float GetFloat(string propertyName) { return Get(propertyName, 0f); }
-		public void SetColor(string propertyName, Color value) { values[propertyName] = value; }
-		public Color GetColor(string propertyName) { return Get(propertyName, Color.white); }
-
-		T Get<T>(string propertyName, T absent)
-		{
-			object v;
-			return values.TryGetValue(propertyName, out v) ? (T)v : absent;
-		}
+		public void SetTexture(string propertyName, Texture texture) { }
+		public void SetFloat(string propertyName, float value) { }
+		public void SetColor(string propertyName, Color value) { }
 	}
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		Material mat;
 
 		public Material material
@@ -79,13 +55,6 @@ namespace UnityEngine
 				if ((object)mat == null) mat = new Material();
 				return mat;
 			}
-			set { mat = value; }
-		}
-
-		internal override void CloneFrom(Component original)
-		{
-			Material m = ((Renderer)original).mat;
-			if ((object)m != null) mat = new Material(m);
 		}
 	}
 
@@ -94,7 +63,6 @@ namespace UnityEngine
 	public class Light : Behaviour
 	{
 		public Color color = Color.white;
-		public float intensity = 1f;
 	}
 
 	public class Camera : Behaviour
@@ -104,7 +72,7 @@ namespace UnityEngine
 		public int cullingMask = -1;
 		public float fieldOfView = 60f;
 
-		public static Camera main
+		public static Camera mainCamera
 		{
 			get
 			{
@@ -117,7 +85,6 @@ namespace UnityEngine
 				return null;
 			}
 		}
-		public static Camera mainCamera { get { return main; } }
 
 		public Vector3 WorldToScreenPoint(Vector3 position)
 		{
@@ -130,18 +97,14 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public float pitch = 1f, volume = 1f;
-		bool playing;
-		public bool isPlaying { get { return playing; } }
-		public void Play() { playing = true; }
-		public void Stop() { playing = false; }
+		public float pitch = 1f;
+		public void Play() { }
+		public void Stop() { }
 	}
 
 	public class ParticleSystem : Component
 	{
-		bool playing;
-		public bool isPlaying { get { return playing; } }
-		public void Play() { playing = true; }
-		public void Stop() { playing = false; }
+		public void Play() { }
+		public void Stop() { }
 	}
 }

@@ -6,7 +6,7 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-	public enum EaseType { linear, easeInQuad, easeOutQuad, easeInOutQuad, easeInCubic, easeOutCubic, easeInCirc, easeOutCirc, easeInOutCirc, easeInOutSine, easeOutExpo }
+	public enum EaseType { easeOutQuad, easeInCirc, easeInOutCirc, easeOutExpo }
 
 	static GameObject cameraFade;
 	static float fadeAmount;
@@ -116,10 +116,7 @@ public class iTween : MonoBehaviour
 		if (args.Contains("oncomplete"))
 		{
 			GameObject to = args.Contains("oncompletetarget") ? (GameObject)args["oncompletetarget"] : gameObject;
-			if (args.Contains("oncompleteparams"))
-				to.SendMessage((string)args["oncomplete"], args["oncompleteparams"], SendMessageOptions.DontRequireReceiver);
-			else
-				to.SendMessage((string)args["oncomplete"], SendMessageOptions.DontRequireReceiver);
+			to.SendMessage((string)args["oncomplete"], SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
@@ -220,19 +217,13 @@ public class iTween : MonoBehaviour
 	{
 		switch (e)
 		{
-		case EaseType.easeInQuad: return t * t;
 		case EaseType.easeOutQuad: return -t * (t - 2f);
-		case EaseType.easeInOutQuad: return t < 0.5f ? 2f * t * t : -2f * t * t + 4f * t - 1f;
-		case EaseType.easeInCubic: return t * t * t;
-		case EaseType.easeOutCubic: t -= 1f; return t * t * t + 1f;
 		case EaseType.easeInCirc: return 1f - Mathf.Sqrt(1f - t * t);
-		case EaseType.easeOutCirc: t -= 1f; return Mathf.Sqrt(1f - t * t);
 		case EaseType.easeInOutCirc:
 			t *= 2f;
 			if (t < 1f) return -0.5f * (Mathf.Sqrt(1f - t * t) - 1f);
 			t -= 2f;
 			return 0.5f * (Mathf.Sqrt(1f - t * t) + 1f);
-		case EaseType.easeInOutSine: return -0.5f * (Mathf.Cos(Mathf.PI * t) - 1f);
 		case EaseType.easeOutExpo: return 1f - Mathf.Pow(2f, -10f * t);
 		}
 		return t;
