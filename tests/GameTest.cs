@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -9,8 +10,8 @@ using Xunit;
 
 /// <summary>
 /// Each test plays the game from the start, as the player does through the host's commands: its own
-/// save folder, a fixed seed, the scripts' statics as they were before any test ran, and the log
-/// kept for reading.
+/// save folder, a fixed seed, the scripts' statics as they were before any test ran, no sound playing,
+/// the invariant number format, and the log kept for reading.
 /// </summary>
 public abstract class GameTest : IDisposable
 {
@@ -23,6 +24,8 @@ public abstract class GameTest : IDisposable
 	{
 		foreach(KeyValuePair<FieldInfo, object> s in statics)
 			s.Key.SetValue(null, Copy(s.Value));
+		AudioController.playing.Clear();
+		CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = CultureInfo.InvariantCulture;
 		saveDir = Path.Combine(Path.GetTempPath(), "bass-test-" + Guid.NewGuid().ToString("N"));
 		Environment.SetEnvironmentVariable("BASS_SAVE_DIR", saveDir);
 		Environment.SetEnvironmentVariable("BASS_SEED", "7");

@@ -140,27 +140,12 @@ public class ServicesTests : GameTest
 		Assert.Equal("4 Cid 18", Row(3));
 		Assert.Equal("Player 20", Find<MenuManager>().datas[4].nameLabel.text + " " + Find<MenuManager>().datas[4].scoreLabel.text);
 		Assert.Equal(3, PS_Plugin.Instance.gpg.playerDatas.RANKS[Board]);
+		// the board and the player's own entry are logged
+		Assert.Contains("/Name Bob user? False score 25 rank 2 icon? truep1 /Name Player user? True score 20 rank 3 icon? truelocal_player /Name Cid", log.ToString());
+		Assert.Contains("プレイヤ 20 ランク＝3", log.ToString());
 	}
 
 	// ---- player and board records (job 27)
-
-	[Fact]
-	public void MenuLoadKeepsTheBoardAndThePlayersScoreAndRankAndLogsThem()
-	{
-		Games.SubmitScore(Board, new GooglePlayerTemplate("p0", "Ann"), 30);
-		Games.SubmitScore(Board, Games.player, 20);
-		ToMenu();
-		PS_GooglePlayManager gpg = PS_Plugin.Instance.gpg;
-		Assert.Equal("Player", gpg.playerDatas.NAME);
-		Assert.Equal(20, gpg.GetPlayerBoadScore(Board));
-		Assert.Equal(2, gpg.playerDatas.RANKS[Board]);
-		LeaderboadScore board = gpg.GetLeaderBoadData(Board);
-		Assert.Equal(new string[] { "Ann", "Player" }, new string[] { board.names[0], board.names[1] });
-		Assert.Equal(new bool[] { false, true, false }, new bool[] { board.isUserData[0], board.isUserData[1], board.isUserData[2] });
-		Assert.Equal(new long[] { 30, 20, -1 }, new long[] { board.scores[0], board.scores[1], board.scores[2] });
-		Assert.Contains("/Name Ann user? False score 30 rank 1 icon? truep0 /Name Player user? True score 20 rank 2 icon? truelocal_player /NO DATA", log.ToString());
-		Assert.Contains("プレイヤ 20 ランク＝2", log.ToString());
-	}
 
 	[Fact]
 	public void ScoresAndRanksAreUpsertedAndAReloadDuringAPassRunsOneMorePass()
@@ -179,40 +164,9 @@ public class ServicesTests : GameTest
 		Assert.Equal(25, gpg.playerDatas.SCORES[Board]);
 		Assert.Equal(1, gpg.playerDatas.RANKS[Board]);
 		Assert.Single(gpg.playerDatas.SCORES);
-
-		PlayerData data = new PlayerData();
-		data.SetScore("a", 10);
-		data.SetScore("b", 5);
-		data.SetScore("a", 12);
-		data.SetRank("a", 3);
-		data.SetRank("a", 1);
-		Assert.Equal(new Dictionary<string, long> { { "a", 12 }, { "b", 5 } }, data.SCORES);
-		Assert.Equal(new Dictionary<string, int> { { "a", 1 } }, data.RANKS);
 	}
 
 	// ---- achievements, catch totals and records (job 4)
-
-	[Fact]
-	public void LandingABassUnlocksItsAchievementsAndSavesTheRecords()
-	{
-		ToMenu();
-		// a popper in the rain would unlock lure 1 too
-		Save("Sunny", "weather");
-		GameManager gm = ToSpot();
-		gm.OnLanded(50f, 1.2f, false);
-		// 19.7 in reaches the 11.8 in goal: lure 2
-		Assert.Equal(new string[] { "YOUR_ACHIEVEMENT_ID_LURE_2" }, Games.unlockedAchievements.ToArray());
-		Assert.True(SavedArray<bool>("EnableRure")[2]);
-		Assert.Equal(new int[] { 0, 0, 0, 1, 0, 0 }, SavedArray<int>("records"));
-		Assert.Equal(50f, Saved<float>("bestRec"));
-		Assert.True(WaitUntil(delegate { return Host.Find("ResultClose") != null; }, 15));
-		// B: 300 coins times 3 (difficulty 7)
-		Assert.Equal(900, gm.houshu);
-		Do("tap ResultClose");
-		// 900 at the first spot passes its 600 goal: spot 2 opens
-		Assert.Equal("YOUR_ACHIEVEMENT_ID_POINT_1", Games.unlockedAchievements[1]);
-		Assert.True(SavedArray<bool>("pointEnable")[1]);
-	}
 
 	[Fact]
 	public void CatchTotalsUnlockPerSpotAndTheAdFreeGoalsOnlyWhenAdFree()

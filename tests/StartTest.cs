@@ -19,5 +19,10 @@ public class StartTest : GameTest
 		Assert.Equal(1, SavedArray<int>("hasRure")[0]);
 		Assert.False(Saved<bool>("isAdFree"));
 		Assert.Equal("mainmenu", Application.loadedLevelName);
+		// a second start keeps the progress
+		Save(250, "currentPoint");
+		Host.Start();
+		ToMenu();
+		Assert.Equal(250, Saved<int>("currentPoint"));
 	}
 }
