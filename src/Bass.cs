@@ -453,13 +453,11 @@ public class Bass : MonoBehaviour
                 // flow later.
                 isLifeZero = false;
                 Swim();
-                this.state = BassState.back;
                 swimingSpeed = 0.1f;
                 JumpOrder = false;
                 isJumping = false;
                 anim["bass_swim"].speed = 4;
-                // These branches read this.state after it has been set to back just above, so the
-                // else branch is the one that runs.
+                // These branches read the state the fish leaves; it becomes back after them.
                 if (this.state == BassState.chaise)
                 {
                     ChakusuiSure();
@@ -480,6 +478,7 @@ public class Bass : MonoBehaviour
                 {
                     CancelInvoke("StateManager");
                 }
+                this.state = BassState.back;
 
                 isJumping = false;
                 // The fish returns to its start point after a random 0.5–2 s delay.
@@ -532,7 +531,7 @@ public class Bass : MonoBehaviour
             if (manager.rure.isOnWater)
             {
                 // Ra is rolled once per tick and serves both the give-up test and the bite test.
-                // With modoriritsu 3, values 1..3 abandon and 4..100 may bite.
+                // With modoriritsu 3 and biteriritsu 4, values 1..3 abandon and 4..7 bite.
                 int Ra = UnityEngine.Random.Range(1, 101);
                 if (Ra <= modoriritsu)
                 {
@@ -553,7 +552,7 @@ public class Bass : MonoBehaviour
                         // chasing until they give up.
                         if (length > 50)
                         {
-                            if (Ra <= biteriritsu)
+                            if (Ra <= modoriritsu + biteriritsu)
                             {
                                 Debug.Log("state2 bite");
                                 CancelInvoke("StateManager2");
@@ -587,7 +586,7 @@ public class Bass : MonoBehaviour
                             }
                             return;
                         }
-                        if (Ra <= biteriritsu)
+                        if (Ra <= modoriritsu + biteriritsu)
                         {
                             Debug.Log("state2 bite" + biteriritsu);
                             CancelInvoke("StateManager2");
@@ -2245,6 +2244,8 @@ public class Bass : MonoBehaviour
         // it.
         if ((manager.rure.isChased == false & manager.rure.isOnWater) == true)
         {
+            // The return to the start point ends here, so its arrival does not idle the chase.
+            iTween.Stop(gameObject);
             SetState(BassState.chaise);
         }
     }
@@ -2252,6 +2253,9 @@ public class Bass : MonoBehaviour
     {
         Debug.Log("OnFirstByte");
         isFoocked = false;
+        // Each bite is judged on its own strike.
+        foockPower = 0f;
+        pow2 = 0;
         Bite();
         manager.gui.Appeal(false);
         manager.SetRodBass(this);//TensionMeterでつかう

@@ -718,7 +718,7 @@ public class GameManager : MonoBehaviour
 				returnNum = Random.Range(4,6);
 			else if(randomNum > 7 &  randomNum <= 20)
 				returnNum = Random.Range(5,7);
-			else if(randomNum > 30 & randomNum <= 75)
+			else if(randomNum > 20 & randomNum <= 75)
 				returnNum = Random.Range(7,9);
 			else if(randomNum > 75 & randomNum <= 95)
 				returnNum = Random.Range(8,10);
@@ -1266,16 +1266,16 @@ public class GameManager : MonoBehaviour
 		}
 		else
 		{
-			baseSize = SetBassSize(oogata[point]);
+			baseSize = SetBassSize(oogata[Mathf.Max(point,0)]);
 			bassSize = Random.Range(baseSize,baseSize + 10);
 		}
 
 		int eikyouNum = 1;
 		int gyouNum = 1;
 		int[] waterDec = ES2.LoadArray<int>(filename + "?tag=waterdec");
-		// Indexed by the saved point. The value feeds the comparisons below as a water temperature
-		// in degrees.
-		int wd = waterDec[point];
+		// Indexed by the saved point; the -1 point reads slot 0, as Init does. The value feeds the
+		// comparisons below as a water temperature in degrees.
+		int wd = waterDec[Mathf.Max(point,0)];
 		if(season == "Spring")
 		{
 			// In spring the real calendar month changes the roll. April gives the highest values,
@@ -1667,9 +1667,7 @@ public class GameManager : MonoBehaviour
 				mulitNum = mulitNum - 0.1f;
 				break;
 			case WaterState.normal:
-				// This case assigns the value instead of adding to it, so the lure-type value is
-				// dropped for normal water.
-				mulitNum = 0.1f;
+				mulitNum = mulitNum + 0.1f;
 				break;
 			case WaterState.muddy:
 				mulitNum = mulitNum - 0.1f;
@@ -2218,7 +2216,7 @@ public class GameManager : MonoBehaviour
 			}
 			break;
 		case 3:
-			WindOrient = new Vector3(0.0f,0.0f, -145.0f);
+			WindOrient = new Vector3(0.0f,0.0f, -135.0f);
 			windHoukou = new Vector3(-1,0,-1);
 			if(windPow != 0)
 			{
@@ -3648,6 +3646,7 @@ public class GameManager : MonoBehaviour
 					UnlockAchievementLine(3);
 					ES2.Save<bool>(linee,filename + "?tag=EnableLine");
 				}
+			}
 
 
 				if(isYuryoban)
@@ -3658,7 +3657,6 @@ public class GameManager : MonoBehaviour
 						UnlockAchievement(3);
 					}
 				}
-			}
 		}
 		else if(pointNum == 5)
 		{

@@ -259,7 +259,7 @@ public class MapManager : MonoBehaviour {
 			menu.OnSelected();
 		}
 		
-		pointName.text =  pointNameString[num];	
+		pointName.text =  Localization.Get(pointNameString[num]);	
 				
 		pointMarkerOBJ.transform.localPosition = pointPosition[num];
 		

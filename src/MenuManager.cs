@@ -157,6 +157,7 @@ public class MenuManager : PS_SingletonBehaviour<MenuManager>
 		{
 				if (isLoginEarned)
 						return;
+				isLoginEarned = true;
 				ES2.Save<bool> (true, filename + "?tag=isDailyEarned");
 				ES2.Save<int> (ES2.Load<int> (filename + "?tag=gemNums") + 1, filename + "?tag=gemNums");
 				OnGettedSound ();

@@ -45,22 +45,20 @@ public class PS_LeaderBoad:MonoBehaviour
 
 	public void LoadLeaderBoadData (string ID, Callback_Loaded loaded, int maxNum, GPCollectionType displayCollection, GPBoardTimeSpan displayTime)
 	{
-		ClearAllCallBackes ();
-
-
-		// When a load is already running, the caller is answered at once with nulls, but execution
-		// continues. The coroutine below then exits early, so this new callback is never called
-		// again.
+		// When a load is already running, the caller is answered at once with nulls, and the
+		// running load keeps its own caller.
 		if(isInvoking||isLoadnigReaderBoad==0||isLoadnigReaderBoad2==0){
 			if(loaded!=null)	loaded(null,null,string.Empty);
+			return;
 		}
+		ClearAllCallBackes ();
 
 		this.displayCollection = displayCollection;
 		this.displayTime = displayTime;
 		maxNumToLoad=maxNum;
 		isInvoking=true;
 
-		// Only one callback is kept; a later request replaces an earlier one's listener.
+		// Only one callback is kept: the one of the load that runs.
 		m_loaded=loaded;
 		loadedScore = new LeaderboadScore ();
 		loadedScore.IDs=ID;

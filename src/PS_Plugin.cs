@@ -393,12 +393,12 @@ public class PS_Plugin : PS_SingletonBehaviour<PS_Plugin>
 	}
 	public void PostImage (PS_SNSManager.Callback_PostFinished postFinished, string caption, string msg)
 	{
-		if(social!=null){social.ShareImage (postFinished,caption,msg);}
+		if(social!=null){social.ShareImage (postFinished,msg,caption);}
 	}
 
 	public void PostSS (PS_SNSManager.Callback_PostFinished postFinished, string caption, string msg)
 	{
-		if(social!=null){ social.ShareScreehshot (postFinished,caption,msg);}
+		if(social!=null){ social.ShareScreehshot (postFinished,msg,caption);}
 	}
 
 	private void GetCurrencyBalance (PS_TapjoyManager.Callback_OnCurrencyBalance onCurrencyBalance)

@@ -12,7 +12,7 @@ public class PS_SNSManager : PS_PluginBase
     public override void ClearAllCallBackes()
     {
         base.ClearAllCallBackes();
-
+        AndroidSocialGate.OnShareIntentCallback -= HandleOnShareIntentCallback;
     }
 
     public override void Init(Callback_Initted Initted)
@@ -23,6 +23,11 @@ public class PS_SNSManager : PS_PluginBase
         Initted(string.Empty, true);
 
         base.Init(Initted);
+    }
+
+    public override bool IsAvaillable()
+    {
+        return _isInited;
     }
     public void ShareText(Callback_PostFinished postFinished, string text, string caption)
     {
@@ -77,7 +82,7 @@ public class PS_SNSManager : PS_PluginBase
         }
 
 
-        StartCoroutine(PostScreenshot(caption, text));
+        StartCoroutine(PostScreenshot(text, caption));
     }
 
 

@@ -60,7 +60,7 @@ public class PS_TapjoyManager : PS_PluginBase
         }
 	}
 
-    public bool IsAvaillable()
+    public override bool IsAvaillable()
     {
         return _isInited;
     }
@@ -348,11 +348,13 @@ public class PS_TapjoyManager : PS_PluginBase
 			}
 			
 		}
-        if(placement.GetName()==APPDATA.TAPJOY.WALL)
+        // The wall reports its opening from HandlePlacementContentShow; here only a wall without
+        // content is reported, as not opened.
+        if(placement.GetName()==APPDATA.TAPJOY.WALL && !placement.IsContentAvailable())
         {
             if (m_onOfferwallOpen != null)
             {
-                m_onOfferwallOpen(true);
+                m_onOfferwallOpen(false);
             }
         }
 	}

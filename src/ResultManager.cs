@@ -389,7 +389,7 @@ public class ResultManager : MonoBehaviour {
             noSupportLabel.GetComponent<UILabel>().text = Localization.Get("TittleKakeru") + " " + ltBonus.ToString();
             // The label counts from the base coins to the product over 0.5 s. SetTotal rewrites
             // totalCoin on each update, ending at the same floored product, e.g. 400 * 0.5 = 200.
-            iTween.ValueTo(gameObject, iTween.Hash("from", totalCoin, "to", Mathf.FloorToInt(totalCoin * ltBonus), "delay", 0f, "time", 0.5f, "onupdate", "SetTotal", "onupdatetarget", gameObject, "oncomplete", "OnScaled4", "oncompletetarget", gameObject));
+            iTween.ValueTo(gameObject, iTween.Hash("from", (float)totalCoin, "to", Mathf.Floor(totalCoin * ltBonus), "delay", 0f, "time", 0.5f, "onupdate", "SetTotal", "onupdatetarget", gameObject, "oncomplete", "OnScaled4", "oncompletetarget", gameObject));
             // Set now so the credit below uses the final amount without waiting for the tween.
             totalCoin = Mathf.FloorToInt(totalCoin * ltBonus);
             gui.manager.houshu += totalCoin;

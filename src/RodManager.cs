@@ -221,22 +221,22 @@ public class RodManager : MonoBehaviour {
 				}else if(vec.y == 0){
 					return 270;
 				}else{
-				return 180 + Mathf.Atan(vec.x / vec.y) * 60f   ;
+				return 180 + Mathf.Atan(vec.x / vec.y) * Mathf.Rad2Deg   ;
 				}
 			}else{
 				if(vec.x==0){
 					return 0;
 				}
-				return 360+ Mathf.Atan(vec.x / vec.y) * 60f;
+				return 360+ Mathf.Atan(vec.x / vec.y) * Mathf.Rad2Deg;
 			}
 		}else{
 			if(vec.y <= 0){
 				if(vec.y==0){
 					return 90;
 				}
-				return 180 +  Mathf.Atan(vec.x / vec.y) * 60f;
+				return 180 +  Mathf.Atan(vec.x / vec.y) * Mathf.Rad2Deg;
 			}
-			return Mathf.Atan(vec.x / vec.y) * 60f;
+			return Mathf.Atan(vec.x / vec.y) * Mathf.Rad2Deg;
 		}
 	}
 	
@@ -270,6 +270,7 @@ public class RodManager : MonoBehaviour {
 	public void Bend(float angle){
 		if(angle > 0){
 			angle = 0;
+			bend.angle = 0;
 		}else{
 			bend.angle = -( angle*bendRitsu);
 			if(bend.angle > maxBend){
@@ -324,7 +325,7 @@ public class RodManager : MonoBehaviour {
 	}
 	
 	void SetPlayerRotationCast(float x){
-		if(x<0){
+		if(x<=0){
 			if(x!=0){
 				// Moving left stops when distance - 0.5 would fall below the path start. Moving
 				// right stops when distance + 1.0 would pass the end. Each step moves 0.4.

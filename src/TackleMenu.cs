@@ -102,13 +102,14 @@ public class TackleMenu : MonoBehaviour {
 		selecSpriteRure.spriteName="Tab_selected";
 		selecSpriteLine.spriteName="Tab_unselected";
 		currentSelected=0;
+		// The saved lure is read first, so the buttons of selection 0 show whether it is equipped.
+		equippedRure=ES2.Load<int>(filename+"?tag=equippedRure");
 		// ResetBtns must run before the first SetPointMarker so the back and next buttons match
 		// selection 0.
 		ResetBtns();
 		SetPointMarker(currentSelected);
 		// SetPointMarker(0) above previewed lure 0, so the equipped lure mesh and line look are
 		// restored here afterwards.
-		equippedRure=ES2.Load<int>(filename+"?tag=equippedRure");
 		SetRureMesh(equippedRure);
 		equippedLine=ES2.Load<int>(filename+"?tag=equippedLine");
 		line.SetLineWidth(lineWidth[equippedLine],lineCols[equippedLine]);
@@ -283,6 +284,7 @@ public class TackleMenu : MonoBehaviour {
 				}else{
 					NGUITools.SetActive(unlockSprite,true);
 					NGUITools.SetActive(mugenOBJ,false);
+					coinBG.alpha=0.5f;
 					isEnableBuyCoin=false;
 					if(priceRubyLine[num]<=currentGems){
 						rubyBG.alpha=1f;

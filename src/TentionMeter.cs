@@ -147,6 +147,7 @@ public class TentionMeter : MonoBehaviour
     isShowedRandingMode = false;
 
     this.kasanOnkasan = 0f;
+    this.kasan = 0f;
     int baseLine = 0;
     // Random.Range with int arguments excludes the upper bound, so the roll is 1..100 and "< 2"
     // gives a 1% chance of a silent fish. The same reading applies to each band below; e.g. "< 99"
@@ -159,8 +160,9 @@ public class TentionMeter : MonoBehaviour
         SetSilent(false);
       }
       baseLine = 1;
-      // This band never recomputes difficulty from the line. It only lowers the value left in the
-      // static field, by 2 when it is 7 or more.
+      // Like the other bands it derives difficulty from the line, then lowers it by 2 when it is 7
+      // or more.
+      difficulty = 8-(line+2-baseLine);
       if (TentionMeter.difficulty >= 7) {
         TentionMeter.difficulty -= 2;
       }
@@ -354,8 +356,9 @@ public class TentionMeter : MonoBehaviour
 
   private void SetKansan(int diff)
   {
-    // A difficulty outside 0..16 matches no case. The kasan, life and damage fields then keep
-    // whatever values the previous fish left, and currentLife is not reset.
+    // 17, a fish of 100 and more on line 0, takes the hardest case. A difficulty outside 0..17
+    // matches no case. The kasan, life and damage fields then keep whatever values the previous
+    // fish left, and currentLife is not reset.
     switch (diff) {
     case 0:
       this.kasanM = 0.0009F;
@@ -537,6 +540,7 @@ public class TentionMeter : MonoBehaviour
       break;
 
     case 16:
+    case 17:
       this.kasanS += 0.0030F;
       this.kasanM = 0.020F;
       this.kasanB = 0.05F;

@@ -163,6 +163,12 @@ public class ServicesTests : GameTest
 		Assert.Equal(25, gpg.playerDatas.SCORES[Board]);
 		Assert.Equal(1, gpg.playerDatas.RANKS[Board]);
 		Assert.Single(gpg.playerDatas.SCORES);
+		// a board load asked while one runs is answered at once, empty; the running one answers its own caller
+		List<string> loads = new List<string>();
+		gpg.boad.LoadLeaderBoadData(Board, delegate(LeaderboadScore s, PlayerScore p, string id) { loads.Add("first " + (s != null)); }, 10, GPCollectionType.GLOBAL, GPBoardTimeSpan.ALL_TIME);
+		gpg.boad.LoadLeaderBoadData(Board, delegate(LeaderboadScore s, PlayerScore p, string id) { loads.Add("second " + (s != null)); }, 10, GPCollectionType.GLOBAL, GPBoardTimeSpan.ALL_TIME);
+		Wait(1);
+		Assert.Equal(new string[] { "second False", "first True" }, loads.ToArray());
 	}
 
 	// ---- achievements, catch totals and records (job 4)
@@ -188,6 +194,7 @@ public class ServicesTests : GameTest
 		Assert.True(SavedArray<bool>("EnableLine")[4]);
 		Assert.False(SavedArray<bool>("pointEnable")[4]);
 		GameManager.isYuryoban = true;
+		gm.houshu = 4500;
 		gm.CheckHoushu();
 		Assert.Equal("YOUR_ACHIEVEMENT_ID_POINT_4", Games.unlockedAchievements[2]);
 		Assert.True(SavedArray<bool>("pointEnable")[4]);
