@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// The start: loads the scene "title" and plays the engine's part for the commands typed or piped in,
+/// The console host: loads the scene "title" and plays the engine's part for the commands typed or piped in,
 /// one a line (see README.md).
 /// </summary>
 public static class Program

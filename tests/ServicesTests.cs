@@ -52,7 +52,7 @@ public class ServicesTests : GameTest
 		ToMenu();
 	}
 
-	// ---- store (job 2)
+	// ---- store
 
 	[Fact]
 	public void ShopUnpaidFailsAndAPaidConsumableCreditsItsGemsOnce()
@@ -106,7 +106,7 @@ public class ServicesTests : GameTest
 		Assert.Null(Host.Find("Restore"));
 	}
 
-	// ---- leaderboard (job 3)
+	// ---- leaderboard
 
 	[Fact]
 	public void BestCatchIsSubmittedAndShownInTheRankingAndTheBoard()
@@ -144,7 +144,7 @@ public class ServicesTests : GameTest
 		Assert.Contains("プレイヤ 20 ランク＝3", log.ToString());
 	}
 
-	// ---- player and board records (job 27)
+	// ---- player and board records
 
 	[Fact]
 	public void ScoresAndRanksAreUpsertedAndAReloadDuringAPassRunsOneMorePass()
@@ -171,7 +171,7 @@ public class ServicesTests : GameTest
 		Assert.Equal(new string[] { "second False", "first True" }, loads.ToArray());
 	}
 
-	// ---- achievements, catch totals and records (job 4)
+	// ---- achievements, catch totals and records
 
 	[Fact]
 	public void CatchTotalsUnlockPerSpotAndTheAdFreeGoalsOnlyWhenAdFree()
@@ -231,7 +231,7 @@ public class ServicesTests : GameTest
 		Assert.True(SavedArray<bool>("EnableLine")[7]);
 	}
 
-	// ---- ads (job 5)
+	// ---- ads
 
 	[Fact]
 	public void MenuShowsTheStandardBannerAndAnInterstitialAndASpotItsOwnBanner()
@@ -269,7 +269,7 @@ public class ServicesTests : GameTest
 		Assert.Equal(0, Count("AdMob: banner BANNER shown") + Count("AdMob: banner STANDARD shown"));
 	}
 
-	// ---- rewards (job 6)
+	// ---- rewards
 
 	[Fact]
 	public void OfferWallWithoutNetworkCoversThenWarnsAndEarnedCurrencyIsCreditedAsGems()
@@ -321,7 +321,7 @@ public class ServicesTests : GameTest
 		Assert.NotNull(Host.Find("AddMore"));
 	}
 
-	// ---- share (job 7)
+	// ---- share
 
 	[Fact]
 	public void InviteShareEarnsAGemEachTime()
@@ -350,7 +350,7 @@ public class ServicesTests : GameTest
 		Assert.Equal(gems + 2, Saved<int>("gemNums"));
 	}
 
-	// ---- rate-us popup (job 8)
+	// ---- rate-us popup
 
 	[Fact]
 	public void RatingSavesTheReviewFlag()
