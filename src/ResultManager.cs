@@ -114,7 +114,7 @@ public class ResultManager : MonoBehaviour {
         // over 24 in. Assumes at least six entries.
         int[] records = ES2.LoadArray<int>(filename + "?tag=records");
 	    // Bands are in inches at 0.394 in per cm. E.g. 50 cm is 19.7 in, rank B, 300 coins.
-	    if (size * 0.394f <= (float)8)
+	    if (size * 0.394f <= 8f)
 	    {
 	        if(records[0] + 1 <= 5)
 	        {
@@ -124,7 +124,7 @@ public class ResultManager : MonoBehaviour {
             rankSprite.text = "E";
             rankSprite.color = Color.gray;
 	    }
-        else if (size * 0.394f > (float)8 & size * 0.394f <= (float)12)
+        else if (size * 0.394f > 8f & size * 0.394f <= 12f)
         {
             if (records[1] + 1 <= 5)
             {
@@ -134,7 +134,7 @@ public class ResultManager : MonoBehaviour {
             rankSprite.text = "D";
             rankSprite.color = Color.blue;
         }
-        else if (size * 0.394f > (float)12 & size * 0.394f <= (float)16)
+        else if (size * 0.394f > 12f & size * 0.394f <= 16f)
         {
             if (records[2] + 1 <= 5)
             {
@@ -144,7 +144,7 @@ public class ResultManager : MonoBehaviour {
             rankSprite.text = "C";
             rankSprite.color = Color.yellow;
 	    }
-	    else if (size * 0.394f > (float)16 & size * 0.394f <= (float)20)
+	    else if (size * 0.394f > 16f & size * 0.394f <= 20f)
 	    {
             if (records[3] + 1 <= 5)
             {
@@ -154,7 +154,7 @@ public class ResultManager : MonoBehaviour {
             rankSprite.text = "B";
             rankSprite.color = Color.yellow;
 	    }
-	    else if (size * 0.394f > (float)20 & size * 0.394f <= (float)24)
+	    else if (size * 0.394f > 20f & size * 0.394f <= 24f)
 	    {
             rankSprite.text = "A";
             rankSprite.color = Color.green;
@@ -179,7 +179,7 @@ public class ResultManager : MonoBehaviour {
             {
                 records[5] = records[5] + 1;
             }
-            if (size * 0.394f > (float)24 & size * 0.394f <= (float)28)
+            if (size * 0.394f > 24f & size * 0.394f <= 28f)
             {
                 // Achievements in the top bands unlock only when GameManager.isYuryoban is set.
                 if (GameManager.isYuryoban)
@@ -196,7 +196,7 @@ public class ResultManager : MonoBehaviour {
                 rankSprite.text = "AA";
                 rankSprite.color = Color.green;
             }       
-            else if (size * 0.394f > (float)28 & size * 0.394f <= 31.5f)
+            else if (size * 0.394f > 28f & size * 0.394f <= 31.5f)
             {
                 rankSprite.text = "S";
                 rankSprite.color = Color.red;
@@ -473,7 +473,7 @@ public class ResultManager : MonoBehaviour {
             // unset, so a later try can still earn them.
             if(!isEarned)
             {
-                ES2.Save((int)ES2.Load<int>(filename + "?tag=gemNums") + 2, filename + "?tag=gemNums");
+                ES2.Save(ES2.Load<int>(filename + "?tag=gemNums") + 2, filename + "?tag=gemNums");
             }
             isEarned = true;
             ES2.Save(isEarned, filename + "?tag=isTwitterEarned");

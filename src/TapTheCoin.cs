@@ -147,67 +147,67 @@ public class TapTheCoin : MonoBehaviour {
 						// The int overload excludes the max. With lastNum 10 and multiplier 2 the
 						// next value is 11..25, and with multiplier 1 it is 11..12. Either way it
 						// stays above lastNum, which keeps the order strictly rising.
-						coins[i] = (int)Random.Range(lastNum + 1, (lastNum + 3) * Random.Range(1,3));
+						coins[i] = Random.Range(lastNum + 1, (lastNum + 3) * Random.Range(1,3));
 					}
 					else{
 						// The usual step adds 1 or 2. For example, 10 becomes 11 or 12.
-						coins[i] = (int)Random.Range(lastNum + 1, lastNum + 3); 
+						coins[i] = Random.Range(lastNum + 1, lastNum + 3); 
 					}	
 					break;
 				case 2:
 					if(Random.Range(1, 101) < 10){
-						coins[i] = (int)Random.Range(lastNum + 1, (lastNum + 3) * Random.Range(1,3));
+						coins[i] = Random.Range(lastNum + 1, (lastNum + 3) * Random.Range(1,3));
 					}
 					else{
-						coins[i] = (int)Random.Range(lastNum + 1, lastNum + 3); 
+						coins[i] = Random.Range(lastNum + 1, lastNum + 3); 
 					}	
 					break;
 				case 3:
 					if(Random.Range(1, 101) < 20){
-						coins[i] = (int)Random.Range(lastNum + 1, (lastNum + 3) * Random.Range(1,3));
+						coins[i] = Random.Range(lastNum + 1, (lastNum + 3) * Random.Range(1,3));
 					}
 					else{
-						coins[i] = (int)Random.Range(lastNum + 1, lastNum + 3); 
+						coins[i] = Random.Range(lastNum + 1, lastNum + 3); 
 					}	
 					break;
 				case 4:
 					if(Random.Range(1, 101) < 30){
-						coins[i] = (int)Random.Range(lastNum + 1, (lastNum + 3) * Random.Range(1,3));
+						coins[i] = Random.Range(lastNum + 1, (lastNum + 3) * Random.Range(1,3));
 					}
 					else{
-						coins[i] = (int)Random.Range(lastNum + 1, lastNum + 3); 
+						coins[i] = Random.Range(lastNum + 1, lastNum + 3); 
 					}	
 					break;
 				case 5:
 					if(Random.Range(1, 101) < 40){
-						coins[i] = (int)Random.Range(lastNum + 1, (lastNum + 3) * Random.Range(1,3));
+						coins[i] = Random.Range(lastNum + 1, (lastNum + 3) * Random.Range(1,3));
 					}
 					else{
-						coins[i] = (int)Random.Range(lastNum + 1, lastNum + 3); 
+						coins[i] = Random.Range(lastNum + 1, lastNum + 3); 
 					}	
 					break;
 				case 6:
 					if(Random.Range(1, 101) < 50){
-						coins[i] = (int)Random.Range(lastNum + 1, (lastNum + 3) * Random.Range(1,3));
+						coins[i] = Random.Range(lastNum + 1, (lastNum + 3) * Random.Range(1,3));
 					}
 					else{
-						coins[i] = (int)Random.Range(lastNum + 1, lastNum + 3); 
+						coins[i] = Random.Range(lastNum + 1, lastNum + 3); 
 					}	
 					break;
 				case 7:
 					if(Random.Range(1, 101) < 50){
-						coins[i] = (int)Random.Range(lastNum + 1, (lastNum + 3) * Random.Range(1,4));
+						coins[i] = Random.Range(lastNum + 1, (lastNum + 3) * Random.Range(1,4));
 					}
 					else{
-						coins[i] = (int)Random.Range(lastNum + 1, lastNum + 3); 
+						coins[i] = Random.Range(lastNum + 1, lastNum + 3); 
 					}	
 					break;
 				case 8:
 					if(Random.Range(1, 101) < 65){
-						coins[i] = (int)Random.Range(lastNum + 1, (lastNum + 3) * Random.Range(1,5));
+						coins[i] = Random.Range(lastNum + 1, (lastNum + 3) * Random.Range(1,5));
 					}
 					else{
-						coins[i] = (int)Random.Range(lastNum + 1, lastNum + 3); 
+						coins[i] = Random.Range(lastNum + 1, lastNum + 3); 
 					}	
 					break;
 				}
