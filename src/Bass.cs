@@ -1532,7 +1532,6 @@ public class Bass : MonoBehaviour
     /// </summary>
     void GetPowerOnMoving(Vector3 drawDirectionPow)
     {
-        Quaternion a = transform.rotation;
         if (state == BassState.fookedc)
         {
             // At or past the break point, a fish that is diving while still above -4, or that is
@@ -2172,10 +2171,9 @@ public class Bass : MonoBehaviour
         }
         else
         {
-            float a = UnityEngine.Random.value;
             // A weak strike can still hook, more often on light fish. Weight 12 gives 5% and
             // weight 0.25 gives about 79%.
-            if (a < (0.05f + (0.063f * (12 - weight))))
+            if (UnityEngine.Random.value < (0.05f + (0.063f * (12 - weight))))
             {
                 pow2 = 1;
             }
@@ -3793,8 +3791,7 @@ public class Bass : MonoBehaviour
         {
             // Bigger fish sit deeper under the surface. Length 100 sits 0.65 below suimenY and
             // length 40 sits 0.35 below.
-            float tenitPol = 0.65f - ((100f - length) * 0.005f);
-            initPositon.y = suimenY - tenitPol;
+            initPositon.y = suimenY - (0.65f - ((100f - length) * 0.005f));
             // The idle box is 2 by 2 around the start point. Its 0.1 height band lies below the
             // start for surface fish, above it for bottom fish, and from 0.1 to 0.2 below it
             // otherwise.

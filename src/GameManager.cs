@@ -968,13 +968,9 @@ public class GameManager : MonoBehaviour
 		// A placement roll below topThreshold puts a fish at the surface, below midThreshold at
 		// mid depth, and anything else on the bottom. For example, noon in rain with clear water
 		// gives top 5+15-10=10 and mid 30+5-10=25.
-		int fillPosNum = 0;
 		int priority = 0;
-		int firstPos = 0;
-		int secondPos = 0;
 		int topThreshold = 30;
 		int midThreshold = 60;
-		System.DateTime now = System.DateTime.Now;
 		string timesycle = ES2.Load<string>(filename + "?tag=timesycle");
 		if(timesycle == "Morning")
 		{
@@ -1804,7 +1800,6 @@ public class GameManager : MonoBehaviour
 			
 			
 			
-			bool isDisEquiped = true;
 			
 			// isBreaked is cleared first, so the loss roll runs only once per break.
 			if(isBreaked)
@@ -1868,7 +1863,6 @@ public class GameManager : MonoBehaviour
 							if(changNum  == -1)
 							{
 								
-								isDisEquiped = false;
 								NGUICamera.enabled = true;
 
 								BackMessage(true);
@@ -2345,9 +2339,7 @@ public class GameManager : MonoBehaviour
 		int minute = Mathf.FloorToInt((maxTime - lasttime) / 60);
 		int second = Mathf.FloorToInt((maxTime - lasttime) - (minute * 60));
 		
-		string temp = string.Format("{0:0}:{1:00}", minute , second);
-		
-		timeLabel.text = temp;
+		timeLabel.text = string.Format("{0:0}:{1:00}", minute , second);
 		
 		timeSprite.fillAmount = (maxTime - lasttime) / maxTime;
 	}
@@ -2373,8 +2365,6 @@ public class GameManager : MonoBehaviour
 	void InitHUD()
 	{
 		SetWind(true);
-
-		GameState state = GameState.cast;
 	}
 	
 	public void OnBack()

@@ -112,9 +112,6 @@ public class MenuManager : PS_SingletonBehaviour<MenuManager>
 				}
 				Debug.Log ("!!!!Start 3");
 			
-				string message = Localization.Get ("TittleRateMesage");
-		
-				string lebel = Localization.Get ("TittleRate");
 				Debug.Log ("!!!!Start 4");
 
 						Debug.Log("!!!!Start 5");
@@ -1068,7 +1065,6 @@ public class MenuManager : PS_SingletonBehaviour<MenuManager>
 
 		public void SetIds(string[] names, long[] scoreVal, bool[] isPlayer, Texture2D[] icons, string[] ids)
 		{
-				bool isPlyer = false;
 				int num = 0;
 
 				for (int i = 0; i < names.Length; i++) {

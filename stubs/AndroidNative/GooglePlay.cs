@@ -50,8 +50,7 @@ public class GPLeaderBoard
 
 	public GPScore GetCurrentPlayerScore(GPBoardTimeSpan span, GPCollectionType collection)
 	{
-		List<GPScore> all = Ranked();
-		foreach (GPScore s in all) {
+		foreach (GPScore s in Ranked()) {
 			if (s.PlayerId == GooglePlayManager.Instance.player.playerId)
 				return s;
 		}
