@@ -127,7 +127,7 @@ public class Bass : MonoBehaviour
     private Vector3 houkou = Vector3.up;
     private float endTime = 0.1f; // 終了時間
 
-    private int pow2;
+    private int fookLevel;
     private float prevLine;
     private bool isFoocked;
     private int endNum = 2; // 微調整　終了回数
@@ -1255,11 +1255,11 @@ public class Bass : MonoBehaviour
                                 // While the drag slips, line is paid out by exactly how much
                                 // farther the fish got from the rod tip since the last frame. Only
                                 // growth counts.
-                                float a = (manager.RodTip.position - gameObject.transform.position).magnitude - prevLine;
-                                if (a >= 0f)
+                                float distanceGain = (manager.RodTip.position - gameObject.transform.position).magnitude - prevLine;
+                                if (distanceGain >= 0f)
                                 {
-                                    LineScript.L += a;
-                                    manager.reel.SetDragSpeed(a);
+                                    LineScript.L += distanceGain;
+                                    manager.reel.SetDragSpeed(distanceGain);
                                 }
                             }
 
@@ -1368,26 +1368,26 @@ public class Bass : MonoBehaviour
                                     }
                                     if (isKansei)
                                     {
-                                        // Coasting speed t decays every frame, faster for light
+                                        // The coasting speed decays every frame, faster for light
                                         // fish. Weight 12 loses 0.002 per frame and weight 0 loses
                                         // about 0.0102.
-                                        t -= (0.002f + (12 - weight) * 0.00068f);
-                                        if (t < 0)
+                                        coastSpeed -= (0.002f + (12 - weight) * 0.00068f);
+                                        if (coastSpeed < 0)
                                         {
                                             isKansei = false;
                                         }
                                         LookTarget = drawDirection;
                                         gameObject.transform.position = Vector3.MoveTowards(gameObject.transform.position, drawDirection,
-                                                                                            t * Time.deltaTime);
+                                                                                            coastSpeed * Time.deltaTime);
                                     }
                                     else
                                     {
                                         // Without coasting, the tow speed follows the current
                                         // tension through GetPower.
-                                        t = GetPower(-LineScript.lineSlack);
+                                        coastSpeed = GetPower(-LineScript.lineSlack);
                                         LookTarget = drawDirection;
                                         gameObject.transform.position = Vector3.MoveTowards(gameObject.transform.position, drawDirection,
-                                                                                            t * Time.deltaTime);
+                                                                                            coastSpeed * Time.deltaTime);
                                     }
                                 }
                             }
@@ -1396,8 +1396,8 @@ public class Bass : MonoBehaviour
                                 Debug.Log("Not Swim No Tention");
                                 if (isKansei)
                                 {
-                                    t -= (0.002f + (12 - weight) * 0.00068f);
-                                    if (t < 0)
+                                    coastSpeed -= (0.002f + (12 - weight) * 0.00068f);
+                                    if (coastSpeed < 0)
                                     {
                                         isKansei = false;
                                     }
@@ -1415,7 +1415,7 @@ public class Bass : MonoBehaviour
 
                                     }
                                     LookTarget = drawDirection;
-                                    gameObject.transform.position = Vector3.MoveTowards(gameObject.transform.position, drawDirection, t * Time.deltaTime);
+                                    gameObject.transform.position = Vector3.MoveTowards(gameObject.transform.position, drawDirection, coastSpeed * Time.deltaTime);
                                 }
                                 else if (this.gameObject.transform.position.y < yJyougen)
                                 {
@@ -1486,7 +1486,7 @@ public class Bass : MonoBehaviour
 				}
 
     }
-	private float t;
+	private float coastSpeed;
     public void SetRandingMode()
     {
         // Reeling is turned off so that no line is taken in while the fish is being landed.
@@ -1686,18 +1686,18 @@ public class Bass : MonoBehaviour
                                     // The roll splits into hold, run or new direction by length.
                                     // For length 50..60: up to 0.45 holds, 0.45..0.7 runs, and the
                                     // rest turns.
-                                    float num = UnityEngine.Random.value;
+                                    float actionRoll = UnityEngine.Random.value;
                                     if (length < 20)
                                     {
-                                        if (num <= 0.8f)
+                                        if (actionRoll <= 0.8f)
                                         {
                                             SetAction(bassAction.taeru);
                                         }
-                                        else if (num > 0.8f & num <= 0.85f)
+                                        else if (actionRoll > 0.8f & actionRoll <= 0.85f)
                                         {
                                             SetAction(bassAction.taeru);
                                         }
-                                        else if (num > 0.85f & num <= 0.87f)
+                                        else if (actionRoll > 0.85f & actionRoll <= 0.87f)
                                         {
                                             SetAction(bassAction.run);
                                         }
@@ -1708,15 +1708,15 @@ public class Bass : MonoBehaviour
                                     }
                                     else if (length >= 20.0f && length < 30.0f)
                                     {
-                                        if (num <= 0.8f)
+                                        if (actionRoll <= 0.8f)
                                         {
                                             SetAction(bassAction.taeru);
                                         }
-                                        else if (num > 0.8f & num <= 0.83f)
+                                        else if (actionRoll > 0.8f & actionRoll <= 0.83f)
                                         {
                                             SetAction(bassAction.taeru);
                                         }
-                                        else if (num > 0.83f & num <= 0.84f)
+                                        else if (actionRoll > 0.83f & actionRoll <= 0.84f)
                                         {
                                             SetAction(bassAction.run);
                                         }
@@ -1727,15 +1727,15 @@ public class Bass : MonoBehaviour
                                     }
                                     else if (length >= 30.0f && length < 40.0f)
                                     {
-                                        if (num <= 0.5f)
+                                        if (actionRoll <= 0.5f)
                                         {
                                             SetAction(bassAction.taeru);
                                         }
-                                        else if (num > 0.5f & num <= 0.6f)
+                                        else if (actionRoll > 0.5f & actionRoll <= 0.6f)
                                         {
                                             SetAction(bassAction.taeru);
                                         }
-                                        else if (num > 0.6f & num <= 0.65f)
+                                        else if (actionRoll > 0.6f & actionRoll <= 0.65f)
                                         {
                                             SetAction(bassAction.run);
                                         }
@@ -1746,15 +1746,15 @@ public class Bass : MonoBehaviour
                                     }
                                     else if (length >= 40.0f && length < 50.0f)
                                     {
-                                        if (num <= 0.4f)
+                                        if (actionRoll <= 0.4f)
                                         {
                                             SetAction(bassAction.taeru);
                                         }
-                                        else if (num > 0.4f & num <= 0.45f)
+                                        else if (actionRoll > 0.4f & actionRoll <= 0.45f)
                                         {
                                             SetAction(bassAction.taeru);
                                         }
-                                        else if (num > 0.45f & num <= 0.65f)
+                                        else if (actionRoll > 0.45f & actionRoll <= 0.65f)
                                         {
                                             SetAction(bassAction.run);
                                         }
@@ -1765,15 +1765,15 @@ public class Bass : MonoBehaviour
                                     }
                                     else if (length >= 50.0f && length < 60.0f)
                                     {
-                                        if (num <= 0.4f)
+                                        if (actionRoll <= 0.4f)
                                         {
                                             SetAction(bassAction.taeru);
                                         }
-                                        else if (num > 0.4f & num <= 0.45f)
+                                        else if (actionRoll > 0.4f & actionRoll <= 0.45f)
                                         {
                                             SetAction(bassAction.taeru);
                                         }
-                                        else if (num > 0.45f & num <= 0.7f)
+                                        else if (actionRoll > 0.45f & actionRoll <= 0.7f)
                                         {
                                             SetAction(bassAction.run);
                                         }
@@ -1784,15 +1784,15 @@ public class Bass : MonoBehaviour
                                     }
                                     else if (length >= 60.0f && length < 70.0f)
                                     {
-                                        if (num <= 0.35f)
+                                        if (actionRoll <= 0.35f)
                                         {
                                             SetAction(bassAction.taeru);
                                         }
-                                        else if (num > 0.35f & num <= 0.45f)
+                                        else if (actionRoll > 0.35f & actionRoll <= 0.45f)
                                         {
                                             SetAction(bassAction.taeru);
                                         }
-                                        else if (num > 0.45f & num <= 0.7f)
+                                        else if (actionRoll > 0.45f & actionRoll <= 0.7f)
                                         {
                                             SetAction(bassAction.run);
                                         }
@@ -1803,15 +1803,15 @@ public class Bass : MonoBehaviour
                                     }
                                     else if (length >= 70.0f && length < 80.0f)
                                     {
-                                        if (num <= 0.3f)
+                                        if (actionRoll <= 0.3f)
                                         {
                                             SetAction(bassAction.taeru);
                                         }
-                                        else if (num > 0.3f & num <= 0.4f)
+                                        else if (actionRoll > 0.3f & actionRoll <= 0.4f)
                                         {
                                             SetAction(bassAction.taeru);
                                         }
-                                        else if (num > 0.4f & num <= 0.7f)
+                                        else if (actionRoll > 0.4f & actionRoll <= 0.7f)
                                         {
                                             SetAction(bassAction.run);
                                         }
@@ -1822,15 +1822,15 @@ public class Bass : MonoBehaviour
                                     }
                                     else if (length >= 80.0f && length < 90.0f)
                                     {
-                                        if (num <= 0.3f)
+                                        if (actionRoll <= 0.3f)
                                         {
                                             SetAction(bassAction.taeru);
                                         }
-                                        else if (num > 0.3f & num <= 0.35f)
+                                        else if (actionRoll > 0.3f & actionRoll <= 0.35f)
                                         {
                                             SetAction(bassAction.taeru);
                                         }
-                                        else if (num > 0.35f & num <= 0.8f)
+                                        else if (actionRoll > 0.35f & actionRoll <= 0.8f)
                                         {
                                             SetAction(bassAction.run);
                                         }
@@ -1841,15 +1841,15 @@ public class Bass : MonoBehaviour
                                     }
                                     else if (length >= 90.0f && length < 100.0f)
                                     {
-                                        if (num <= 0.2f)
+                                        if (actionRoll <= 0.2f)
                                         {
                                             SetAction(bassAction.taeru);
                                         }
-                                        else if (num > 0.2f & num <= 0.25f)
+                                        else if (actionRoll > 0.2f & actionRoll <= 0.25f)
                                         {
                                             SetAction(bassAction.taeru);
                                         }
-                                        else if (num > 0.25f & num <= 0.8f)
+                                        else if (actionRoll > 0.25f & actionRoll <= 0.8f)
                                         {
                                             SetAction(bassAction.run);
                                         }
@@ -1860,15 +1860,15 @@ public class Bass : MonoBehaviour
                                     }
                                     else if (length >= 100.0f)
                                     {
-                                        if (num <= 0.2f)
+                                        if (actionRoll <= 0.2f)
                                         {
                                             SetAction(bassAction.taeru);
                                         }
-                                        else if (num > 0.2f & num <= 0.25f)
+                                        else if (actionRoll > 0.2f & actionRoll <= 0.25f)
                                         {
                                             SetAction(bassAction.taeru);
                                         }
-                                        else if (num > 0.25f & num <= 0.7f)
+                                        else if (actionRoll > 0.25f & actionRoll <= 0.7f)
                                         {
                                             SetAction(bassAction.run);
                                         }
@@ -2107,12 +2107,12 @@ public class Bass : MonoBehaviour
         {
             // With less stamina, more holding phases are needed before a run. Below 30% stamina it
             // takes 3, from 30% to 60% it takes 2, and otherwise 1.
-            float a = TentionMeter.bassTiryoku / TentionMeter.MaxBassTairyoku;
-            if (a < 0.3f)
+            float staminaRatio = TentionMeter.bassTiryoku / TentionMeter.MaxBassTairyoku;
+            if (staminaRatio < 0.3f)
             {
                 endNum = 3;
             }
-            else if (a >= 0.3f & a < 0.6f)
+            else if (staminaRatio >= 0.3f & staminaRatio < 0.6f)
             {
                 endNum = 2;
             }
@@ -2129,19 +2129,19 @@ public class Bass : MonoBehaviour
     /// Tow speed grows with the fourth power of tension, scaled by drawPowerNotMove over a range of
     /// 3.4. Tension at or beyond the break point is clamped to it.
     /// </summary>
-    float GetPower(float lineSlack)
+    float GetPower(float tention)
     {
-        if (lineSlack > TentionMeter.breakPoint)
+        if (tention > TentionMeter.breakPoint)
         {
-            lineSlack = TentionMeter.breakPoint;
+            tention = TentionMeter.breakPoint;
         }
-        if (lineSlack > TentionMeter.breakPoint)
+        if (tention > TentionMeter.breakPoint)
         {
             return Equations.EaseInQuart(3.4f, 0, drawPowerNotMove, 3.4f);
         }
         else
         {
-            return Equations.EaseInQuart(lineSlack, 0, drawPowerNotMove, 3.4f);
+            return Equations.EaseInQuart(tention, 0, drawPowerNotMove, 3.4f);
         }
     }
     void FookEnd()
@@ -2151,23 +2151,23 @@ public class Bass : MonoBehaviour
         // Strike force maps to levels 1..5 at 10, 100, 200, 600 and 800.
         if (foockPower >= 10 & foockPower < 100)
         {
-            pow2 = 1;
+            fookLevel = 1;
         }
         else if (foockPower >= 100 & foockPower < 200)
         {
-            pow2 = 2;
+            fookLevel = 2;
         }
         else if (foockPower >= 200 & foockPower < 600)
         {
-            pow2 = 3;
+            fookLevel = 3;
         }
         else if (foockPower >= 600 & foockPower < 800)
         {
-            pow2 = 4;
+            fookLevel = 4;
         }
         else if (foockPower >= 800)
         {
-            pow2 = 5;
+            fookLevel = 5;
         }
         else
         {
@@ -2175,16 +2175,16 @@ public class Bass : MonoBehaviour
             // weight 0.25 gives about 79%.
             if (UnityEngine.Random.value < (0.05f + (0.063f * (12 - weight))))
             {
-                pow2 = 1;
+                fookLevel = 1;
             }
         }
         SetTeikou(false);
-        if (pow2 > 0)
+        if (fookLevel > 0)
         {
             // Speed 0 leaves the fish still until SetDirection, via SetSpeed, picks a new speed.
             swimingSpeed = 0.0f;
             Swim();
-            manager.ShowFoockPower(pow2);
+            manager.ShowFoockPower(fookLevel);
             SetState(BassState.fookedc);
             manager.gui.HideRure();
             TeikouTime = 0;
@@ -2253,7 +2253,7 @@ public class Bass : MonoBehaviour
         isFoocked = false;
         // Each bite is judged on its own strike.
         foockPower = 0f;
-        pow2 = 0;
+        fookLevel = 0;
         Bite();
         manager.gui.Appeal(false);
         manager.SetRodBass(this);//TensionMeterでつかう
@@ -2468,10 +2468,10 @@ public class Bass : MonoBehaviour
             }
 
             // The sideways direction comes from which side of the player the fish is on.
-            bool isleftright = manager.ISPlayerLeft(player.InverseTransformPoint(this.gameObject.transform.position).x);
+            bool isLeftOfPlayer = manager.ISPlayerLeft(player.InverseTransformPoint(this.gameObject.transform.position).x);
             if (swimingDirection == Vector3.zero)
             {
-                if (isleftright)
+                if (isLeftOfPlayer)
                 {
                     isRight = true;
                     swimingDirection += player.TransformDirection(Vector3.right);
@@ -2495,7 +2495,7 @@ public class Bass : MonoBehaviour
                     {
                         if(DontMove)
                         {
-                            if (isleftright)
+                            if (isLeftOfPlayer)
                             {
                                 swimingDirection += player.TransformDirection(Vector3.right);
                                 Debug.Log("setDirection ray=right");
@@ -2510,7 +2510,7 @@ public class Bass : MonoBehaviour
                     }
                     else
                     {
-                        if (isleftright)
+                        if (isLeftOfPlayer)
                         {
                             isRight = true;
                             swimingDirection += player.TransformDirection(Vector3.right);
@@ -2526,7 +2526,7 @@ public class Bass : MonoBehaviour
                 }
                 else
                 {
-                    if (isleftright)
+                    if (isLeftOfPlayer)
                     {
                         isRight = true;
                         swimingDirection += player.TransformDirection(Vector3.right);
@@ -3477,7 +3477,7 @@ public class Bass : MonoBehaviour
 
         }
 
-        bool isleftright = manager.ISPlayerLeft(player.InverseTransformPoint(this.gameObject.transform.position).x);
+        bool isLeftOfPlayer = manager.ISPlayerLeft(player.InverseTransformPoint(this.gameObject.transform.position).x);
         if (isOku)
         {
             if (UnityEngine.Random.value <= 0.3f)
@@ -3485,7 +3485,7 @@ public class Bass : MonoBehaviour
                
                 if(DontMove)
                 {
-                    if (isleftright)
+                    if (isLeftOfPlayer)
                     {
                         isRight = true;
                         swimingDirection += player.TransformDirection(Vector3.right);
@@ -3502,7 +3502,7 @@ public class Bass : MonoBehaviour
             }
             else
             {
-                if (isleftright)
+                if (isLeftOfPlayer)
                 {
                     isRight = true;
                     swimingDirection += player.TransformDirection(Vector3.right);
@@ -3518,7 +3518,7 @@ public class Bass : MonoBehaviour
         }
         else
         {
-            if (isleftright)
+            if (isLeftOfPlayer)
             {
                 isRight = true;
                 swimingDirection += player.TransformDirection(Vector3.right);
@@ -3572,7 +3572,7 @@ public class Bass : MonoBehaviour
             if (state == BassState.bite)
             {
                 SetBiteDirection();
-                int num = UnityEngine.Random.Range(1, 101);
+                int speedRoll = UnityEngine.Random.Range(1, 101);
                 // While biting, eagerness sets the speed. Above 7 it is always fast; from 5 to 7
                 // it is 80% fast; otherwise 40% fast.
                 if (kassei > 7)
@@ -3581,7 +3581,7 @@ public class Bass : MonoBehaviour
                 }
                 else if (kassei <= 7 & kassei > 4)
                 {
-                    if (num <= 20)
+                    if (speedRoll <= 20)
                     {
                         SetSpeedMid();
                     }
@@ -3592,7 +3592,7 @@ public class Bass : MonoBehaviour
                 }
                 else
                 {
-                    if (num <= 60)
+                    if (speedRoll <= 60)
                     {
                         SetSpeedMid();
                     }
