@@ -1808,19 +1808,19 @@ public class GameManager : MonoBehaviour
 				isBreaked = false;
 				
 				int[] hasLureNumbers = ES2.LoadArray<int>(filename + "?tag=hasRure");
-				int loopNum = ES2.Load<int>(filename + "?tag=equippedRure");
+				int equippedRureNum = ES2.Load<int>(filename + "?tag=equippedRure");
 				
 				// In 80% of breaks the lure is kept.
 				if(Random.Range(1,101) <= 80)//80%
 				{
-					SetRure(loopNum);
+					SetRure(equippedRureNum);
 				}
 				else
 				{
 					// A count of -2 or less marks a lure that is never used up. It is always kept.
-					if(hasLureNumbers[loopNum] <= -2)
+					if(hasLureNumbers[equippedRureNum] <= -2)
 					{
-						SetRure(loopNum);
+						SetRure(equippedRureNum);
 					}
 					else
 					{
@@ -1828,15 +1828,15 @@ public class GameManager : MonoBehaviour
 						
 						// One copy is used up and saved; while copies are left the lure stays
 						// equipped.
-						if(hasLureNumbers[loopNum] >= 1)
+						if(hasLureNumbers[equippedRureNum] >= 1)
 						{
-							hasLureNumbers[loopNum] = hasLureNumbers[loopNum] - 1;
+							hasLureNumbers[equippedRureNum] = hasLureNumbers[equippedRureNum] - 1;
 							ES2.Save<int>(hasLureNumbers,filename + "?tag=hasRure");
 						}
 						
-						if(hasLureNumbers[loopNum] >= 1)
+						if(hasLureNumbers[equippedRureNum] >= 1)
 						{
-							SetRure(loopNum);
+							SetRure(equippedRureNum);
 						}
 						else
 						{
@@ -1979,15 +1979,15 @@ public class GameManager : MonoBehaviour
 	/// Maps the charge from 0 to 1 onto minPower..maxPower, then scales it by the line factor. For
 	/// example, 0.5 with 400..1800 gives 1100, and line factor 0.95 gives 1045.
 	/// </summary>
-	public void OnCastEvent(float power)
+	public void OnCastEvent(float charge)
 	{
-		this.power = minPower + (maxPower - minPower) * power;
+		this.power = minPower + (maxPower - minPower) * charge;
 		this.power = this.power * lineGensan;
 		
 		rod.CastAnimation2();
 	}
 	
-	public void SetMeter(float lastMeter)
+	public void SetMeter(float meter)
 	{
 		
 		
@@ -1995,13 +1995,13 @@ public class GameManager : MonoBehaviour
 		{
 			
 			// Converts metres to feet, so 10 m shows "32.81ft".
-			meterLabel.text = (lastMeter * 3.28084f).ToString("F2") + "ft";
+			meterLabel.text = (meter * 3.28084f).ToString("F2") + "ft";
 			
 			if(! rod.bass.isSwimming & rod.bass.isReeling)
 			{
 				// The label turns large and red when the distance drops between calls while the
 				// fish is being reeled and is not swimming. It goes back to normal otherwise.
-				if(lastMeter < this.lastMeter & !isDrawing)
+				if(meter < this.lastMeter & !isDrawing)
 				{
 					isDrawing = true;
 					meterLabel.transform.localScale = new Vector3(1.4f,1.4f,1.4f);
@@ -2020,7 +2020,7 @@ public class GameManager : MonoBehaviour
 			
 			
 			
-			this.lastMeter = lastMeter;
+			this.lastMeter = meter;
 		}
 	}
 	
@@ -2032,8 +2032,8 @@ public class GameManager : MonoBehaviour
 	void SetWind(bool isInit)
 	{
 		
-		int speed = Random.Range(1,101);
-		int randNum = 0;
+		int roll = Random.Range(1,101);
+		int orient = 0;
 		float windPow = 0f;
 		
 		if(!isInit)
@@ -2044,32 +2044,32 @@ public class GameManager : MonoBehaviour
 			{
 				
 				
-				if(speed <= 60)
+				if(roll <= 60)
 				{
 					windPow = 0f;
 					windLabel.text = "0m";
 				}
-				else if(speed > 60 & speed <= 75)
+				else if(roll > 60 & roll <= 75)
 				{
 					windPow = 0.1875f;
 					windLabel.text = "1m";
 				}
-				else if(speed > 75 & speed <= 86)
+				else if(roll > 75 & roll <= 86)
 				{
 					windPow = 0.375f;
 					windLabel.text = "2.5m";
 				}
-				else if(speed > 86 & speed <= 93)
+				else if(roll > 86 & roll <= 93)
 				{
 					windPow = 0.625f;
 					windLabel.text = "4m";
 				}
-				else if(speed > 93 & speed <= 98)
+				else if(roll > 93 & roll <= 98)
 				{
 					windPow = 1.2f;
 					windLabel.text = "6m";
 				}
-				else if(speed > 98)
+				else if(roll > 98)
 				{
 					windPow = 2f;
 					windLabel.text = "9m";
@@ -2089,57 +2089,57 @@ public class GameManager : MonoBehaviour
 			if(Random.Range(1,windStrengthHindo) == 1)
 			{
 				// Range(1,10) gives 1 to 9. A 1 turns the wind one step up, a 2 turns it one step
-				// down, and anything else leaves randNum at 0.
-				speed = Random.Range(1,10);
-				if(speed <= 1)
+				// down, and anything else leaves orient at 0.
+				roll = Random.Range(1,10);
+				if(roll <= 1)
 				{
 					// Directions wrap around 0..7.
-					randNum = prevorient + 1;
-					if(randNum > 7)
-						randNum = 0;
+					orient = prevorient + 1;
+					if(orient > 7)
+						orient = 0;
 				}
-				else if(speed > 1 & speed <= 2)
+				else if(roll > 1 & roll <= 2)
 				{
-					randNum = prevorient - 1;
-					if(randNum < 0)
-						randNum = 7;
+					orient = prevorient - 1;
+					if(orient < 0)
+						orient = 7;
 				}
 			}
 			else
 			{
-				randNum = prevorient;
+				orient = prevorient;
 			}
 		}
 		else
 		{
 
-			if(speed <= 60)
+			if(roll <= 60)
 			{
 				
 				windPow = 0f;
 				windLabel.text = "0m";
 			}
-			else if(speed > 60 & speed <= 75)
+			else if(roll > 60 & roll <= 75)
 			{
 				windPow = 0.0125f;
 				windLabel.text = "1m";
 			}
-			else if(speed > 75 & speed <= 86)
+			else if(roll > 75 & roll <= 86)
 			{
 				windPow = 0.025f;
 				windLabel.text = "2.5m";
 			}
-			else if(speed > 86 & speed <= 93)
+			else if(roll > 86 & roll <= 93)
 			{
 				windPow = 0.05f;
 				windLabel.text = "4m";
 			}
-			else if(speed > 93 & speed <= 98)
+			else if(roll > 93 & roll <= 98)
 			{
 				windPow = 0.1f;
 				windLabel.text = "6m";
 			}
-			else if(speed > 98)
+			else if(roll > 98)
 			{
 				windPow = 0.2f;
 				windLabel.text = "9m";
@@ -2152,25 +2152,25 @@ public class GameManager : MonoBehaviour
 
 			
 			
-			speed = Random.Range(1,10);
-			if(speed <= 1)
+			roll = Random.Range(1,10);
+			if(roll <= 1)
 			{
-				randNum = prevorient + 1;
-				if(randNum > 7)
-					randNum = 0;
+				orient = prevorient + 1;
+				if(orient > 7)
+					orient = 0;
 			}
-			else if(speed > 1 & speed <= 2)
+			else if(roll > 1 & roll <= 2)
 			{
-				randNum = prevorient - 1;
-				if(randNum < 0)
-					randNum = 7;
+				orient = prevorient - 1;
+				if(orient < 0)
+					orient = 7;
 			}
 		}
 		
 		
 		// Diagonal directions halve each component, so the vector is shorter than a straight wind
 		// of the same strength.
-		switch(randNum)
+		switch(orient)
 		{
 		case 0:
 			WindOrient = new Vector3(0.0f,0.0f, 0.0f);
@@ -2274,7 +2274,7 @@ public class GameManager : MonoBehaviour
 			break;
 		}
 
-		prevorient = randNum;
+		prevorient = orient;
 		// The arrow combines the wind's own angle with the signed angle between the wind and the
 		// player's facing, so it turns with the player.
 		windSprite.transform.localRotation = Quaternion.Euler(new Vector3(0,0,WindOrient.z + AngleDir(windHoukou,player.forward, Vector3.up)));
@@ -3629,12 +3629,12 @@ public class GameManager : MonoBehaviour
 
 			if(houshu >= 10000)
 			{
-				bool[] linee = ES2.LoadArray<bool>(filename + "?tag=EnableLine");
-				if(!linee[4])
+				bool[] lines = ES2.LoadArray<bool>(filename + "?tag=EnableLine");
+				if(!lines[4])
 				{
-					linee[4] = true;
+					lines[4] = true;
 					UnlockAchievementLine(3);
-					ES2.Save<bool>(linee,filename + "?tag=EnableLine");
+					ES2.Save<bool>(lines,filename + "?tag=EnableLine");
 				}
 			}
 
@@ -3672,34 +3672,34 @@ public class GameManager : MonoBehaviour
 	/// </summary>
 	void CheckQuest(bool isReaction,float size)
 	{
-		bool[] line = ES2.LoadArray<bool>(filename + "?tag=EnableLine");
+		bool[] lines = ES2.LoadArray<bool>(filename + "?tag=EnableLine");
 		string timesycle = ES2.Load<string>(filename + "?tag=timesycle");
-		bool[] rure = ES2.LoadArray<bool>(filename + "?tag=EnableRure");
+		bool[] rures = ES2.LoadArray<bool>(filename + "?tag=EnableRure");
 		string season= ES2.Load<string>(filename + "?tag=season");
 		if(pointNum == 2)
 		{
 			if(isReaction)
 			{
-				if(!line[1])
+				if(!lines[1])
 				{
-					line[1] = true;
+					lines[1] = true;
 					UnlockAchievementLine(0);
 				}
 			}
 
 			if(size * 0.394f >= 15.8f)
 			{
-				if(!line[2])
+				if(!lines[2])
 				{
-					line[2] = true;
+					lines[2] = true;
 					UnlockAchievementLine(1);
 				}
 
 				if(size * 0.394f >= 19)
 				{
-					if(!rure[6])
+					if(!rures[6])
 					{
-						rure[6] = true;
+						rures[6] = true;
 						UnlockAchievementRure(5);
 					}
 				}
@@ -3709,9 +3709,9 @@ public class GameManager : MonoBehaviour
 		{
 			if(size * 0.394f >= 19f)
 			{
-				if(!line[3])
+				if(!lines[3])
 				{
-					line[3] = true;
+					lines[3] = true;
 					UnlockAchievementLine(2);
 				}
 			}
@@ -3724,10 +3724,10 @@ public class GameManager : MonoBehaviour
 		{
 			if(size * 0.394f >= 24f)
 			{
-				if(!rure[4])
+				if(!rures[4])
 				{
 					UnlockAchievementRure(3);
-					rure[4] = true;
+					rures[4] = true;
 				}
 			}
 		}
@@ -3737,9 +3737,9 @@ public class GameManager : MonoBehaviour
 			{
 				if(chatched == 2)
 				{
-					if(!line[5])
+					if(!lines[5])
 					{
-						line[5] = true;
+						lines[5] = true;
 						UnlockAchievementLine(4);
 					}
 				}
@@ -3750,9 +3750,9 @@ public class GameManager : MonoBehaviour
 		
 		if(size * 0.394f >= 11.8f)
 		{
-			if(!rure[2])
+			if(!rures[2])
 			{
-				rure[2] = true;
+				rures[2] = true;
 				UnlockAchievementRure(1);
 			}
 		}
@@ -3764,9 +3764,9 @@ public class GameManager : MonoBehaviour
 
 			if(currentWeather == "Rain")
 			{
-				if(!rure[1])
+				if(!rures[1])
 				{
-					rure[1] = true;
+					rures[1] = true;
 					UnlockAchievementRure(0);
 				}
 			}
@@ -3778,9 +3778,9 @@ public class GameManager : MonoBehaviour
 			{
 				if(size * 0.394f >= 15.8f)
 				{
-					if(!rure[5])
+					if(!rures[5])
 					{
-						rure[5] = true;
+						rures[5] = true;
 						UnlockAchievementRure(4);
 					}
 				}
@@ -3791,9 +3791,9 @@ public class GameManager : MonoBehaviour
 			{
 				if(season == "Spring")
 				{
-					if(!rure[13])
+					if(!rures[13])
 					{
-						rure[13] = true;
+						rures[13] = true;
 						UnlockAchievementRure(12);
 					}
 				}
@@ -3805,9 +3805,9 @@ public class GameManager : MonoBehaviour
 				{
 					if(size * 0.394f >= 15.8f)
 					{
-						if(!line[6])
+						if(!lines[6])
 						{
-							line[6] = true;
+							lines[6] = true;
 							UnlockAchievementLine(5);
 						}
 					}
@@ -3817,8 +3817,8 @@ public class GameManager : MonoBehaviour
 		}
 
 		// Both arrays are saved on every catch, whether or not a flag changed.
-		ES2.Save<bool>(line,filename + "?tag=EnableLine");
-		ES2.Save<bool>(rure,filename + "?tag=EnableRure");
+		ES2.Save<bool>(lines,filename + "?tag=EnableLine");
+		ES2.Save<bool>(rures,filename + "?tag=EnableRure");
 	}
 
 	public void SplashAT(Vector3 position,float size,float sizeScale)
