@@ -254,7 +254,7 @@ public class MapManager : MonoBehaviour {
 	{
 		// Remembers the shown spot in the field, since OnGo and OnBuyRubyComplete act on it rather
 		// than on currentPoint.
-		this.num = num;
+		shownPoint = num;
 		if(MenuManager.currentState == MenuState.Map) {
 			menu.OnSelected();
 		}
@@ -362,9 +362,9 @@ public class MapManager : MonoBehaviour {
 		
 	public void OnGo()
 	{
-		if(MenuManager.currentState == MenuState.Map && pointnable[num]) {
+		if(MenuManager.currentState == MenuState.Map && pointnable[shownPoint]) {
 			menu.ButtonSoundEnter();
-			menu.SceneLoad(num);	
+			menu.SceneLoad(shownPoint);	
 		}
 	}
 	
@@ -376,7 +376,7 @@ public class MapManager : MonoBehaviour {
 	{
 		currentPoint = 0;
 		int point = currentPoint;
-		num = point;
+		shownPoint = point;
 		currentGems = ES2.Load<int>(filename + "?tag=gemNums");
 		pointnable = ES2.LoadArray<bool>(filename + "?tag=pointEnable");
 		
@@ -439,10 +439,10 @@ public class MapManager : MonoBehaviour {
 		}
 	}
 	
-	private int num;
+	private int shownPoint;
 	
 	/// <summary>
-	/// Runs after the yes/no confirmation for the spot in num. The unlock is saved before the gem
+	/// Runs after the yes/no confirmation for the spot in shownPoint. The unlock is saved before the gem
 	/// deduction, and the new gem total is read back from the file so currentGems matches what was
 	/// stored.
 	/// </summary>
@@ -452,12 +452,12 @@ public class MapManager : MonoBehaviour {
 		if(Achivement.activeSelf) {
 			NGUITools.SetActive(Achivement, false);
 		}
-		pointnable[num] = true;
+		pointnable[shownPoint] = true;
 
-		Debug.Log("OnBuyRubyComplete" + num);
+		Debug.Log("OnBuyRubyComplete" + shownPoint);
 		ES2.Save<bool>(pointnable,filename +"?tag=pointEnable");
 			
-		menu.SetGemGradually(prices[num]);
+		menu.SetGemGradually(prices[shownPoint]);
 		
                 menu.OnEquipSound();
 		
@@ -466,7 +466,7 @@ public class MapManager : MonoBehaviour {
 		
 		// Deducts from the saved count, not the cached one: 30 saved gems and a price of 20 leave
 		// 10.
-		ES2.Save<int>(ES2.Load<int>(filename + "?tag=gemNums") - prices[num], filename + "?tag=gemNums");
+		ES2.Save<int>(ES2.Load<int>(filename + "?tag=gemNums") - prices[shownPoint], filename + "?tag=gemNums");
 		currentGems = ES2.Load<int>(filename + "?tag=gemNums");
 	}
 }

@@ -1054,9 +1054,9 @@ public class MenuManager : PS_SingletonBehaviour<MenuManager>
 		}
 
 
-		LeaderboadScore rank = PS_SingletonBehaviour<PS_Plugin>.Instance.gpg.GetLeaderBoadData(APPDATA.LEADERBOAD.IDS[0]);
+		LeaderboadScore boadData = PS_SingletonBehaviour<PS_Plugin>.Instance.gpg.GetLeaderBoadData(APPDATA.LEADERBOAD.IDS[0]);
 
-		SetIds(rank.names, rank.scores, rank.isUserData, rank.icon, rank.ids);
+		SetIds(boadData.names, boadData.scores, boadData.isUserData, boadData.icon, boadData.ids);
 
 		SetPlayerId(PS_SingletonBehaviour<PS_Plugin>.Instance.gpg.playerDatas.NAME, PS_SingletonBehaviour<PS_Plugin>.Instance.gpg.GetPlayerBoadScore(APPDATA.LEADERBOAD.IDS[0]), PS_SingletonBehaviour<PS_Plugin>.Instance.gpg.playerDatas.ICON, PS_SingletonBehaviour<PS_Plugin>.Instance.gpg.boad.GetPlayerID());
 
@@ -1083,11 +1083,11 @@ public class MenuManager : PS_SingletonBehaviour<MenuManager>
 
 		}
 
-	public void SetPlayerId(string names, long scoreVal, Texture2D icons, string id)
+	public void SetPlayerId(string playerName, long scoreVal, Texture2D icon, string id)
 		{
 			int rank;
 			PS_SingletonBehaviour<PS_Plugin>.Instance.gpg.playerDatas.RANKS.TryGetValue(APPDATA.LEADERBOAD.IDS[0], out rank);
-			datas[4].SetScoreData(rank - 1, names, scoreVal, icons, id, true);
+			datas[4].SetScoreData(rank - 1, playerName, scoreVal, icon, id, true);
 
 		}
 

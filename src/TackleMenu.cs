@@ -125,11 +125,11 @@ public class TackleMenu : MonoBehaviour {
 		ES2.Save(rure,filename+"?tag=equippedRure");
 	}
 	
-	private void SetEquippedLine(int line){
+	private void SetEquippedLine(int lineNum){
 		if(MenuManager.currentState==MenuState.Tacle){
 			menu.OnEquipSound();
 		}
-		ES2.Save(line,filename+"?tag=equippedLine");
+		ES2.Save(lineNum,filename+"?tag=equippedLine");
 	}
 	/// <summary>
 	/// Activates the chosen lure before hiding the rest, then points the line end, the rotator and
