@@ -105,23 +105,23 @@ public class GUIController : MonoBehaviour
 			HideYajirusi();
 			return;
 		}
-		string name = "yajirusi";
+		string spriteName = "yajirusi";
 		if(isJump)
 		{
-			name += "_jump";
+			spriteName += "_jump";
 		}
 		else
 		{
 			if(isLeft)
-				name += "_left";
+				spriteName += "_left";
 			if(isRight)
-				name += "_right";
+				spriteName += "_right";
 			if(isDown)
-				name += "_down";
+				spriteName += "_down";
 			if(isOku)
-				name += "_oku";
+				spriteName += "_oku";
 		}
-		yajirusi.spriteName = name;
+		yajirusi.spriteName = spriteName;
 		NGUITools.SetActive(yajirusi.gameObject, true);
 	}
 

@@ -25,7 +25,7 @@ public class LineScript : MonoBehaviour
 	VectorLine line;
 	bool isFlying = false;
 	float flyTime;
-	float flyLength;
+	float flyDuration;
 	float flyHeight;
 	Vector3 flyFrom;
 	Vector3 flyTo;
@@ -44,7 +44,7 @@ public class LineScript : MonoBehaviour
 		if(isFlying)
 		{
 			flyTime += Time.deltaTime;
-			float k = Mathf.Clamp01(flyTime / flyLength);
+			float k = Mathf.Clamp01(flyTime / flyDuration);
 			Vector3 pos = Vector3.Lerp(flyFrom, flyTo, k);
 			pos.y += flyHeight * 4f * k * (1f - k);
 			lure.position = pos;
@@ -99,7 +99,7 @@ public class LineScript : MonoBehaviour
 		flyFrom = manager.RodTip.position;
 		flyTo = flyFrom + forward.normalized * kyori + wind * kyori * windRitsu;
 		flyTo.y = manager.Suimen.position.y;
-		flyLength = 0.5f + kyori * 0.02f;
+		flyDuration = 0.5f + kyori * 0.02f;
 		flyHeight = 2f + kyori * 0.2f;
 		flyTime = 0;
 		isFlying = true;

@@ -14,7 +14,7 @@ public class PS_LeaderBoad:MonoBehaviour
 	GPCollectionType displayCollection;
 	GPBoardTimeSpan displayTime = GPBoardTimeSpan.ALL_TIME;
 
-	private PlayerScore playerData = new PlayerScore ();
+	private PlayerScore playerScore = new PlayerScore ();
 	private LeaderboadScore loadedScore;
 	private int maxNumToLoad=10;
 
@@ -35,7 +35,7 @@ public class PS_LeaderBoad:MonoBehaviour
 
 	public void LogPlayerScores ()
 	{
-		playerData.Log ();
+		playerScore.Log ();
 	}
 
 	public void LogScores ()
@@ -62,7 +62,7 @@ public class PS_LeaderBoad:MonoBehaviour
 		m_loaded=loaded;
 		loadedScore = new LeaderboadScore ();
 		loadedScore.IDs=ID;
-		playerData = new PlayerScore ();
+		playerScore = new PlayerScore ();
 		// Unused slots begin as "no data"; SetLoadedScore later replaces this object on success.
 		loadedScore.Init (maxNumToLoad);
 		StartCoroutine (LoadLeaderBoad (ID));
@@ -121,7 +121,7 @@ public class PS_LeaderBoad:MonoBehaviour
 
 		if (m_loaded != null) {
 			// A failed stage is reported as null rather than as partial data.
-			m_loaded ((isLoadnigReaderBoad == -1) ? null : loadedScore, (isLoadnigReaderBoad2 == -1) ? null : playerData, loadingLeaderBoardID);
+			m_loaded ((isLoadnigReaderBoad == -1) ? null : loadedScore, (isLoadnigReaderBoad2 == -1) ? null : playerScore, loadingLeaderBoardID);
 		}
 		// Reset only after the callback, so a request made inside the callback is still rejected
 		// as busy.
@@ -167,18 +167,18 @@ public class PS_LeaderBoad:MonoBehaviour
 		// in that slot.
 		for (int i = 0; i < scoreList.Count; i++) {
 			
-			GooglePlayerTemplate data = Singleton<GooglePlayManager>.Instance.GetPlayerById (scoreList [i].PlayerId);
+			GooglePlayerTemplate player = Singleton<GooglePlayManager>.Instance.GetPlayerById (scoreList [i].PlayerId);
 		
 			if(isDebugLog)	Debug.LogError ("プレイヤデータのロード　" + i+" " + scoreList [i].PlayerId);
-			if (data != null) {
+			if (player != null) {
 				loadedScore.hasData [i] = true;
 				loadedScore.rank [i] = scoreList [i].Rank;
 				loadedScore.scores [i] = scoreList [i].LongScore;
-				loadedScore.names [i] =  data.name;
+				loadedScore.names [i] =  player.name;
 				loadedScore.isUserData [i] = false;
-				loadedScore.ids [i] = data.playerId;
-				if(isDebugLog)	Debug.LogError ("IDをセット "+data.playerId );
-				if (data.playerId == Singleton<GooglePlayManager>.Instance.player.playerId) {
+				loadedScore.ids [i] = player.playerId;
+				if(isDebugLog)	Debug.LogError ("IDをセット "+player.playerId );
+				if (player.playerId == Singleton<GooglePlayManager>.Instance.player.playerId) {
 					if(isDebugLog)	Debug.LogError (" プレイヤのスコア！！！");
 					loadedScore.isUserData [i] = true;
 				}
@@ -187,11 +187,11 @@ public class PS_LeaderBoad:MonoBehaviour
 
 				
 
-				if (data.icon != null) {
-					if(isDebugLog)		Debug.LogError ("アイコンあり " + data.name);
-					loadedScore.icon [i] = data.icon;
+				if (player.icon != null) {
+					if(isDebugLog)		Debug.LogError ("アイコンあり " + player.name);
+					loadedScore.icon [i] = player.icon;
 				} else {
-					if(isDebugLog)		Debug.LogError ("アイコンなし " + data.name);
+					if(isDebugLog)		Debug.LogError ("アイコンなし " + player.name);
 					// A missing avatar is replaced by the inspector-assigned default, so icon is
 					// non-null for every filled slot unless defaultIcon is unset.
 					loadedScore.icon [i] = defaultIcon;
@@ -241,26 +241,26 @@ public class PS_LeaderBoad:MonoBehaviour
 			Debug.LogError ("MaxNumの数とロードデータの数が違う！！！" + scoreList.Count);
 		} 
 
-		PlayerScore playerData = new PlayerScore ();
+		PlayerScore playerScore = new PlayerScore ();
 		if (scoreList.Count <= 0) {
-			this.playerData = playerData;
+			this.playerScore = playerScore;
 		}else {
 			for (int i = 0; i < scoreList.Count; i++) {
-				GooglePlayerTemplate data = Singleton<GooglePlayManager>.Instance.GetPlayerById (scoreList [i].PlayerId);
+				GooglePlayerTemplate player = Singleton<GooglePlayManager>.Instance.GetPlayerById (scoreList [i].PlayerId);
 				
 				// Scores from other players around the player's rank are ignored.
-				if ((data != null)&&(data.playerId == Singleton<GooglePlayManager>.Instance.player.playerId)) {
+				if ((player != null)&&(player.playerId == Singleton<GooglePlayManager>.Instance.player.playerId)) {
 
 					if(isDebugLog)		Debug.LogError (" プレイヤのスコアあり！！！"+loadedLeaderBoard.Id);
-					playerData.ID = loadedLeaderBoard.Id;
-					playerData.RANK = scoreList [i].Rank;
-					playerData.SCORE = scoreList [i].LongScore;
+					playerScore.ID = loadedLeaderBoard.Id;
+					playerScore.RANK = scoreList [i].Rank;
+					playerScore.SCORE = scoreList [i].LongScore;
 				
 				}
 			}
 		}
-		this.playerData = playerData;
-		playerData.Log ();
+		this.playerScore = playerScore;
+		playerScore.Log ();
 		
 		
 		if(isDebugLog)	Debug.Log ( " ----完了---- ");
@@ -334,5 +334,5 @@ public class PS_LeaderBoad:MonoBehaviour
 		}
 	}
 
-	public delegate void Callback_Loaded (LeaderboadScore loadedScore, PlayerScore playerData, string ID);
+	public delegate void Callback_Loaded (LeaderboadScore loadedScore, PlayerScore playerScore, string ID);
 }

@@ -93,10 +93,10 @@ public class PS_Plugin : PS_SingletonBehaviour<PS_Plugin>
 		if(gpg==null){Debug.LogError("GPG == NULL");	}
 		if(social==null){Debug.LogError("sns == NULL");	}
 		//解像度を設定
-		float setWidth=1280;
+		float maxHeight=1280;
 		// Caps the height at 1280. For example a 1440x2560 screen gives 0.5, so it becomes
 		// 720x1280; smaller screens keep their size because the factor is capped at 1.
-		float autoPercent=setWidth/Screen.height;
+		float autoPercent=maxHeight/Screen.height;
 		if(autoPercent>1){autoPercent=1;}
 		int width = (int)(Screen.width*autoPercent);
 		int height = (int)(Screen.height*autoPercent);
@@ -229,7 +229,7 @@ public class PS_Plugin : PS_SingletonBehaviour<PS_Plugin>
 	}
 	
 	//ボードデータの読み込みが終了したときに呼ばれ、すべての読み込み番号で呼ばれる
-	public void OnUpdatedLeaderBoad (string str, bool isOn)
+	public void OnUpdatedLeaderBoad (string log, bool isSucess)
 	{
 	}
 

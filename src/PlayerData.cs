@@ -18,22 +18,22 @@ public class PlayerData
 	public PlayerData ()
 	{
 	}
-	public void SetScore(string ID ,long score){
+	public void SetScore(string boadID ,long score){
 		// Keys is not null for the Dictionary created in the field initializer, so the else branch
 		// only runs if SCORES is replaced with an implementation that returns null.
 		if(SCORES.Keys!=null){
-			if(SCORES.Keys.Contains(ID)){
-				SCORES[ID]=score;
+			if(SCORES.Keys.Contains(boadID)){
+				SCORES[boadID]=score;
 			}
 			else{
 				// Add would throw on a duplicate key; the Contains check above routes repeats to
 				// overwrite instead.
-				SCORES.Add(ID,score);
+				SCORES.Add(boadID,score);
 			}
 		}
 		else{
 			SCORES=new Dictionary<string,long>();
-			SCORES.Add(ID,score);
+			SCORES.Add(boadID,score);
 		}
 	}
 	public void LogScore(){
@@ -43,17 +43,17 @@ public class PlayerData
 		}
 		Debug.Log (str);
 	}
-	public void SetRank(string ID ,int rank){
-		// Same upsert as SetScore: an existing rank is replaced, a new ID is added.
+	public void SetRank(string boadID ,int rank){
+		// Same upsert as SetScore: an existing rank is replaced, a new board is added.
 		if(RANKS.Keys!=null){
-			if(RANKS.Keys.Contains(ID)){
-				RANKS[ID]=rank;
+			if(RANKS.Keys.Contains(boadID)){
+				RANKS[boadID]=rank;
 			}else{
-				RANKS.Add(ID,rank);
+				RANKS.Add(boadID,rank);
 			}
 		}	else{
 			RANKS=new Dictionary<string, int>();
-			RANKS.Add(ID,rank);
+			RANKS.Add(boadID,rank);
 		}
 	}
 	public void LogRank(){

@@ -84,8 +84,8 @@ public class ResultManager : MonoBehaviour {
 	            break;
         }
 
-        // ShowBtn(true) hides the buttons; OnScaled4 shows them again once the award finishes.
-        ShowBtn(true);
+        // OnScaled4 shows the buttons again once the award finishes.
+        HideBtn(true);
         // Start small; BigBass tweens up from here.
         bass.transform.localScale = new Vector3(55, 55, 55);
         isOpen = true;
@@ -164,12 +164,12 @@ public class ResultManager : MonoBehaviour {
                 records[4] = records[4] + 1;
                 // Checked only while the A band count is below five. The flag index runs one above
                 // the achievement number, as in the other unlocks below.
-                bool[] pams = ES2.LoadArray<bool>(filename + "?tag=EnableRure");
-                if (!pams[9])
+                bool[] rures = ES2.LoadArray<bool>(filename + "?tag=EnableRure");
+                if (!rures[9])
                 {
-                    pams[9] = true;
+                    rures[9] = true;
                     gui.manager.UnlockAchievementRure(8);
-                    ES2.Save(pams, filename + "?tag=EnableRure");
+                    ES2.Save(rures, filename + "?tag=EnableRure");
                 }
             }
 	    }
@@ -184,12 +184,12 @@ public class ResultManager : MonoBehaviour {
                 // Achievements in the top bands unlock only when GameManager.isYuryoban is set.
                 if (GameManager.isYuryoban)
                 {
-                    bool[] pam = ES2.LoadArray<bool>(filename + "?tag=EnableRure");
-                    if (!pam[11])
+                    bool[] rures = ES2.LoadArray<bool>(filename + "?tag=EnableRure");
+                    if (!rures[11])
                     {
-                        pam[11] = true;
+                        rures[11] = true;
                         gui.manager.UnlockAchievementRure(10);
-                        ES2.Save(pam, filename + "?tag=EnableRure");
+                        ES2.Save(rures, filename + "?tag=EnableRure");
                     }
                 }
                 coin = 500;
@@ -202,24 +202,24 @@ public class ResultManager : MonoBehaviour {
                 rankSprite.color = Color.red;
                 if (GameManager.isYuryoban)
                 {
-                    bool[] pam = ES2.LoadArray<bool>(filename + "?tag=EnableRure");
-                    if (!pam[15])
+                    bool[] rures = ES2.LoadArray<bool>(filename + "?tag=EnableRure");
+                    if (!rures[15])
                     {
-                        pam[15] = true;
+                        rures[15] = true;
                         gui.manager.UnlockAchievementRure(14);
                     }
-                    ES2.Save(pam, filename + "?tag=EnableRure");
+                    ES2.Save(rures, filename + "?tag=EnableRure");
                 }
                 coin = 800;
                 if (GameManager.isYuryoban)
                 {
-                    bool[] pam2 = ES2.LoadArray<bool>(filename + "?tag=pointEnable");
-                    if (!pam2[5])
+                    bool[] quest = ES2.LoadArray<bool>(filename + "?tag=pointEnable");
+                    if (!quest[5])
                     {
-                        pam2[5] = true;
+                        quest[5] = true;
                         gui.manager.UnlockAchievement(4);
                     }
-                    ES2.Save(pam2, filename + "?tag=pointEnable");
+                    ES2.Save(quest, filename + "?tag=pointEnable");
                 }
             }
             else if (size * 0.394f >= 31.5f&size * 0.394f <= 35.5f)
@@ -228,13 +228,13 @@ public class ResultManager : MonoBehaviour {
                 rankSprite.color = Color.red;
                 if (GameManager.isYuryoban)
                 {
-                    bool[] pam2 = ES2.LoadArray<bool>(filename + "?tag=pointEnable");
-                    if (!pam2[5])
+                    bool[] quest = ES2.LoadArray<bool>(filename + "?tag=pointEnable");
+                    if (!quest[5])
                     {
-                        pam2[5] = true;
+                        quest[5] = true;
                         gui.manager.UnlockAchievement(4);
                     }
-                    ES2.Save(pam2, filename + "?tag=pointEnable");
+                    ES2.Save(quest, filename + "?tag=pointEnable");
                 }
                 coin = 1500;
             }            
@@ -245,22 +245,22 @@ public class ResultManager : MonoBehaviour {
                 rankSprite.color = Color.red;
                 if (GameManager.isYuryoban)
                 {
-                    bool[] pam1 = ES2.LoadArray<bool>(filename + "?tag=pointEnable");
-                    if (!pam1[5])
+                    bool[] quest = ES2.LoadArray<bool>(filename + "?tag=pointEnable");
+                    if (!quest[5])
                     {
-                        pam1[5] = true;
+                        quest[5] = true;
                         gui.manager.UnlockAchievement(4);
                     }
-                    ES2.Save(pam1, filename + "?tag=pointEnable");
+                    ES2.Save(quest, filename + "?tag=pointEnable");
                 }
                 if (GameManager.isYuryoban)
                 {
-                    bool[] pam = ES2.LoadArray<bool>(filename + "?tag=EnableRure");
-                    if (!pam[12])
+                    bool[] rures = ES2.LoadArray<bool>(filename + "?tag=EnableRure");
+                    if (!rures[12])
                     {
-                        pam[12] = true;
+                        rures[12] = true;
                         gui.manager.UnlockAchievementRure(11);
-                        ES2.Save(pam, filename + "?tag=EnableRure");
+                        ES2.Save(rures, filename + "?tag=EnableRure");
                     }
                 }
             }
@@ -269,12 +269,12 @@ public class ResultManager : MonoBehaviour {
         // Needs five catches in every one of the six bands.
         if (GameManager.isYuryoban && records[0] >= 5 & records[1] >= 5 & records[2] >= 5 & records[3] >= 5 & records[4] >= 5 & records[5] >= 5 )
         {
-            bool[] pam = ES2.LoadArray<bool>(filename + "?tag=EnableLine");
-            if (!pam[7])
+            bool[] lines = ES2.LoadArray<bool>(filename + "?tag=EnableLine");
+            if (!lines[7])
             {
-                pam[7] = true;
+                lines[7] = true;
                 gui.manager.UnlockAchievementLine(6);
-                ES2.Save(pam, filename + "?tag=EnableLine");
+                ES2.Save(lines, filename + "?tag=EnableLine");
             }
         }
         this.totalCoin = coin;
@@ -399,7 +399,7 @@ public class ResultManager : MonoBehaviour {
     /// <summary>
     /// true hides both buttons, false shows them.
     /// </summary>
-    void ShowBtn(bool shouldHide)
+    void HideBtn(bool shouldHide)
     {
         if(shouldHide)
         {
@@ -428,7 +428,7 @@ public class ResultManager : MonoBehaviour {
         NGUITools.SetActive(rankLabel, true);
 	
 	    coinParticle.Play();
-        ShowBtn(false);
+        HideBtn(false);
         // The leaderboard takes whole inches. Convert.ToInt64 rounds to nearest with ties to even,
         // so 19.7 in submits 20.
         long score = System.Convert.ToInt64(recSize * 0.394f);
@@ -445,13 +445,13 @@ public class ResultManager : MonoBehaviour {
         bass.animation.Stop();
         isOpen = false;
         coinParticle.Stop();
-        ShowBtn(true);
+        HideBtn(true);
         gui.manager.CheckHoushu();
         gui.manager.FadeCamera(true, false);
     }
     void ShowButtons()
     {
-        ShowBtn(false);
+        HideBtn(false);
     }
     public void post()
     {

@@ -3,14 +3,14 @@ using UnityEngine;
 public class aim_movement : MonoBehaviour {
 
 	private float rot;
-	private float i;
+	private float phase;
 	private float speed;
 
 	// Use this for initialization
 	void Start () 
 	{
 		rot = Random.Range(-270f, 270f);
-		i = Random.Range(0f, 360f);
+		phase = Random.Range(0f, 360f);
 		speed = Random.Range(0.6f, 1f);
 		this.transform.Rotate(Vector3.up, rot);
 	}
@@ -18,7 +18,7 @@ public class aim_movement : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		i += speed*7;
-		this.transform.Rotate(Vector3.up, Mathf.Sin(i/180)*3);
+		phase += speed*7;
+		this.transform.Rotate(Vector3.up, Mathf.Sin(phase/180)*3);
 	}
 }
