@@ -397,7 +397,7 @@ namespace UnityEngine
 		internal class Handler
 		{
 			public MethodInfo method;
-			public int parameters;
+			public int parameterCount;
 		}
 
 		internal class TypeHandlers
@@ -463,7 +463,7 @@ namespace UnityEngine
 		{
 			Handler h = new Handler();
 			h.method = m;
-			h.parameters = m.GetParameters().Length;
+			h.parameterCount = m.GetParameters().Length;
 			return h;
 		}
 
@@ -471,7 +471,7 @@ namespace UnityEngine
 		{
 			try
 			{
-				return h.method.Invoke(target, h.parameters == 0 ? null : new object[] { arg });
+				return h.method.Invoke(target, h.parameterCount == 0 ? null : new object[] { arg });
 			}
 			catch (Exception e)
 			{

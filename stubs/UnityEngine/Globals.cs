@@ -43,7 +43,7 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		static string dataPath;
+		static string persistentPath;
 		static Application() { loadedLevelName = ""; }
 		public static bool isEditor { get { return false; } }
 		public static string loadedLevelName { get; internal set; }
@@ -53,17 +53,17 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (dataPath == null)
+				if (persistentPath == null)
 				{
 					string dir = Environment.GetEnvironmentVariable("BASS_SAVE_DIR");
-					dataPath = Path.GetFullPath(string.IsNullOrEmpty(dir) ? "save" : dir);
+					persistentPath = Path.GetFullPath(string.IsNullOrEmpty(dir) ? "save" : dir);
 				}
-				Directory.CreateDirectory(dataPath);
-				return dataPath;
+				Directory.CreateDirectory(persistentPath);
+				return persistentPath;
 			}
 		}
 
-		internal static void ResetPaths() { dataPath = null; }
+		internal static void ResetPaths() { persistentPath = null; }
 
 		public static void LoadLevel(string name) { Engine.RequestLoad(name); }
 		public static void OpenURL(string url) { Console.Out.WriteLine("OpenURL " + url); }

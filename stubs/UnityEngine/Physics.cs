@@ -38,29 +38,29 @@ namespace UnityEngine
 			List<Collider> cols = new List<Collider>();
 			List<Vector3> centres = new List<Vector3>();
 			List<float> radii = new List<float>();
-			List<bool> bodies = new List<bool>();
+			List<bool> hasBodies = new List<bool>();
 			foreach (GameObject go in Engine.objects)
 			{
 				if (go.m_Destroyed || !go.activeInHierarchy) continue;
 				Collider col = null;
-				bool body = false;
+				bool hasBody = false;
 				foreach (Component c in go.m_Components)
 				{
-					if (c is Rigidbody) body = true;
+					if (c is Rigidbody) hasBody = true;
 					if ((object)col == null && c is Collider) col = (Collider)c;
 				}
 				if ((object)col == null) continue;
 				cols.Add(col);
 				centres.Add(go.transform.position);
 				radii.Add(col.Radius() * MaxAxis(go.transform.lossyScale));
-				bodies.Add(body);
+				hasBodies.Add(hasBody);
 			}
 			HashSet<long> now = new HashSet<long>();
 			List<Collider[]> started = new List<Collider[]>();
 			for (int i = 0; i < cols.Count; i++)
 				for (int j = i + 1; j < cols.Count; j++)
 				{
-					if (!bodies[i] && !bodies[j]) continue;
+					if (!hasBodies[i] && !hasBodies[j]) continue;
 					float r = radii[i] + radii[j];
 					if ((centres[j] - centres[i]).sqrMagnitude > r * r) continue;
 					long key = ((long)cols[i].m_GameObject.m_InstanceID << 32) | (uint)cols[j].m_GameObject.m_InstanceID;

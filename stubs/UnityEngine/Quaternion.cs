@@ -1,4 +1,4 @@
-// Stand-in for the engine (UnityEngine): rotations (left-handed, Euler order Z, X, Y).
+// Stand-in for the engine (UnityEngine): rotations (left-handed, Euler order Z, X, Y) and the maths functions (Mathf).
 using System;
 
 namespace UnityEngine
