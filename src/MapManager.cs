@@ -96,7 +96,7 @@ public class MapManager : MonoBehaviour {
 	public string[] timeKeys;
 
 	/// <summary>
-	/// Index 0 to 4 maps to before, yesterday, today, tomorrow, after. Any weather other than fine
+	/// Index 0 to 4 maps to before, yesterday, today, tomorrow, after. Any weather other than sunny
 	/// or cloudy shows the rainy icon, and each icon gets its own pixel size.
 	/// </summary>
 	private void SetWeather()
